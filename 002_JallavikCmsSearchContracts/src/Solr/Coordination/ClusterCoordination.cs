@@ -49,8 +49,7 @@ namespace Jallavik.Cms.Search.Contracts.Solr.Coordination
             ConnectionString = string.Empty; ;
             BasePath = string.Empty;
             HostName =  string.Empty;
-            // This sets seconds = 300000, which is about 83 hours, not 300 seconds.
-            ZookeeperClientTimeout = new TimeSpan(0,0,0, 300000);
+            ZookeeperClientTimeout = new TimeSpan(0, 0, 0, 0, 300000);
             // The default assumes a three-node cluster.
             ClusterSize = 3;
 	    }
