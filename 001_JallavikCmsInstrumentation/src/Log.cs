@@ -268,9 +268,9 @@ namespace Jallavik.Cms.Instrumentation {
         }
 
         /// <summary>
-        /// Returns the first stack frame whose declaring type is not Log, formatted as
-        /// "Type::Method(Type name, ...)". Calls routed through LogWriter therefore report
-        /// LogWriter, not the original caller.
+        /// Returns the first stack frame whose declaring type is neither Log nor LogWriter,
+        /// formatted as "Type::Method(Type name, ...)", so calls routed through LogWriter report
+        /// the original caller.
         /// </summary>
         private string GetCallingMethodInfo() {
             StringBuilder methodLogEntry = new StringBuilder();
@@ -283,7 +283,7 @@ namespace Jallavik.Cms.Instrumentation {
                 MethodBase mi = sfStackFrames[i].GetMethod();
                 ParameterInfo[] parameterCollection = sfStackFrames[i].GetMethod().GetParameters();
 
-                if(mi.DeclaringType != GetType()) {
+                if(mi.DeclaringType != GetType() && mi.DeclaringType != typeof(LogWriter)) {
                     methodLogEntry.Append(mi.DeclaringType.Name);
                     methodLogEntry.Append("::");
                     methodLogEntry.Append(mi.Name);

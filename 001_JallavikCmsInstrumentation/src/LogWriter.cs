@@ -71,8 +71,8 @@ namespace Jallavik.Cms.Instrumentation {
             Log.WriteStartMethod();
         }
         /// <summary>
-        /// The caller seen here is LogWriter::WriteEndMethod, not the method being timed, because
-        /// only frames declared by Log are skipped.
+        /// The caller seen here is the method being timed, because frames declared by Log and
+        /// LogWriter are skipped.
         /// </summary>
         public void WriteEndMethod() {
             Log.WriteEndMethod();
