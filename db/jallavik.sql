@@ -93,3 +93,86 @@ CREATE TABLE IF NOT EXISTS workflowtypes (
 );
 DELETE FROM workflowtypes;
 INSERT INTO workflowtypes (type_name) VALUES ('Jallavik.Workflow.Commerce.OrderingSequentialWorkflow, Jallavik.Workflow');
+
+-- Orders, read and written by Jallavik.Cms.Commerce.OrderManager. status holds
+-- EkEnumeration.OrderStatus (1 InProcess, 2 Shipped, 3 Completed, 4 Cancelled, 6 Fraud; 0 not
+-- set yet); workflow_id is the workflow instance that handles the order.
+CREATE TABLE IF NOT EXISTS orders (
+    order_id bigint PRIMARY KEY,
+    status integer NOT NULL DEFAULT 0,
+    workflow_id uuid,
+    client_ip varchar(64),
+    customer_email varchar(256) NOT NULL
+);
+
+-- A tangible product has to be shipped; a download does not.
+CREATE TABLE IF NOT EXISTS products (
+    product_id bigint PRIMARY KEY,
+    title varchar(256),
+    is_tangible boolean,
+    units_in_stock integer
+);
+
+CREATE TABLE IF NOT EXISTS order_items (
+    order_id bigint NOT NULL REFERENCES orders,
+    product_id bigint NOT NULL REFERENCES products,
+    quantity integer,
+    PRIMARY KEY (order_id, product_id)
+);
+
+-- payment_type is the payment's type name; state is Authorized, then Captured, Voided or Settled.
+CREATE TABLE IF NOT EXISTS order_payments (
+    payment_id bigserial PRIMARY KEY,
+    order_id bigint NOT NULL REFERENCES orders,
+    payment_type varchar(256),
+    state varchar(32) NOT NULL DEFAULT 'Authorized'
+);
+
+-- The e-mail text of each EkEnumeration.EmailMessageTypes name; {OrderId} stands for the order id.
+CREATE TABLE IF NOT EXISTS order_messages (
+    message_type varchar(32) PRIMARY KEY,
+    subject varchar(256),
+    body text
+);
+INSERT INTO order_messages (message_type, subject, body) VALUES
+    ('OrderReceived', 'Order {OrderId} received', 'Thank you for your order. We have received order {OrderId} and will let you know how it goes on.'),
+    ('OrderCancelled', 'Order {OrderId} cancelled', 'Your order {OrderId} has been cancelled.'),
+    ('OrderShipped', 'Order {OrderId} shipped', 'Good news: your order {OrderId} is on its way.'),
+    ('OrderCompleted', 'Order {OrderId} completed', 'Your order {OrderId} is complete. Thank you for shopping with us.')
+ON CONFLICT (message_type) DO UPDATE SET subject = EXCLUDED.subject, body = EXCLUDED.body;
+
+-- The example's orders, put back to their start state on every load: 1001 with tangible items in
+-- stock, paid by card; 1002 a download paid by card; 1003 a download paid by check.
+INSERT INTO products (product_id, title, is_tangible, units_in_stock) VALUES
+    (501, 'Hiking boots', true, 25),
+    (502, 'Trail guide (download)', false, 1000),
+    (503, 'Map pack (download)', false, 1000)
+ON CONFLICT (product_id) DO UPDATE SET title = EXCLUDED.title, is_tangible = EXCLUDED.is_tangible,
+    units_in_stock = EXCLUDED.units_in_stock;
+
+INSERT INTO orders (order_id, status, workflow_id, client_ip, customer_email) VALUES
+    (1001, 0, NULL, '192.0.2.10', 'alice@example.com'),
+    (1002, 0, NULL, '192.0.2.11', 'bob@example.com'),
+    (1003, 0, NULL, '192.0.2.12', 'carol@example.com')
+ON CONFLICT (order_id) DO UPDATE SET status = EXCLUDED.status, workflow_id = EXCLUDED.workflow_id,
+    client_ip = EXCLUDED.client_ip, customer_email = EXCLUDED.customer_email;
+
+INSERT INTO order_items (order_id, product_id, quantity) VALUES
+    (1001, 501, 1),
+    (1002, 502, 1),
+    (1003, 503, 1)
+ON CONFLICT (order_id, product_id) DO UPDATE SET quantity = EXCLUDED.quantity;
+
+INSERT INTO order_payments (payment_id, order_id, payment_type, state) VALUES
+    (1, 1001, 'Jallavik.Cms.Commerce.CreditCardPayment', 'Authorized'),
+    (2, 1002, 'Jallavik.Cms.Commerce.CreditCardPayment', 'Authorized'),
+    (3, 1003, 'Jallavik.Cms.Commerce.CheckPayment', 'Authorized')
+ON CONFLICT (payment_id) DO UPDATE SET order_id = EXCLUDED.order_id, payment_type = EXCLUDED.payment_type,
+    state = EXCLUDED.state;
+
+-- New payments take ids after the seeded ones.
+DO $$
+BEGIN
+    PERFORM setval(pg_get_serial_sequence('order_payments', 'payment_id'), (SELECT max(payment_id) FROM order_payments));
+END
+$$;
