@@ -102,7 +102,7 @@ namespace Jallavik.Workflow.Commerce {
             activitybind4.Path = "OrderId";
             this.SendCancelledEmail.From = "";
             this.SendCancelledEmail.HtmlBody = true;
-            this.SendCancelledEmail.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderCanceled;
+            this.SendCancelledEmail.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderCancelled;
             this.SendCancelledEmail.Name = "SendCancelledEmail";
             this.SendCancelledEmail.orderId = ((long)(0));
             this.SendCancelledEmail.Port = 25;
@@ -124,7 +124,7 @@ namespace Jallavik.Workflow.Commerce {
             this.UpdateCancelled.Name = "UpdateCancelled";
             activitybind6.Name = "OrderingSequentialWorkflow801";
             activitybind6.Path = "OrderId";
-            this.UpdateCancelled.orderStatus = Cms.Common.EkEnumeration.OrderStatus.Canceled;
+            this.UpdateCancelled.orderStatus = Cms.Common.EkEnumeration.OrderStatus.Cancelled;
             this.UpdateCancelled.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind6)));
             // 
             // HandleCancelledEvent
@@ -158,7 +158,7 @@ namespace Jallavik.Workflow.Commerce {
             this.UpdateCompleted2.Name = "UpdateCompleted2";
             activitybind9.Name = "OrderingSequentialWorkflow801";
             activitybind9.Path = "OrderId";
-            this.UpdateCompleted2.orderStatus = Cms.Common.EkEnumeration.OrderStatus.Complete;
+            this.UpdateCompleted2.orderStatus = Cms.Common.EkEnumeration.OrderStatus.Completed;
             this.UpdateCompleted2.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind9)));
             // 
             // HandleProcessedEvent
@@ -286,7 +286,7 @@ namespace Jallavik.Workflow.Commerce {
             this.UpdateCompleted.Name = "UpdateCompleted";
             activitybind18.Name = "OrderingSequentialWorkflow801";
             activitybind18.Path = "OrderId";
-            this.UpdateCompleted.orderStatus = Cms.Common.EkEnumeration.OrderStatus.Complete;
+            this.UpdateCompleted.orderStatus = Cms.Common.EkEnumeration.OrderStatus.Completed;
             this.UpdateCompleted.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind18)));
             // 
             // WaitAction
@@ -301,7 +301,7 @@ namespace Jallavik.Workflow.Commerce {
             this.UpdateInprocess.Name = "UpdateInprocess";
             activitybind19.Name = "OrderingSequentialWorkflow801";
             activitybind19.Path = "OrderId";
-            this.UpdateInprocess.orderStatus = Cms.Common.EkEnumeration.OrderStatus.Inprocess;
+            this.UpdateInprocess.orderStatus = Cms.Common.EkEnumeration.OrderStatus.InProcess;
             this.UpdateInprocess.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind19)));
             // 
             // Intangible

@@ -6,6 +6,9 @@ namespace Jallavik.Tests
     using System.Data.Common;
     using System.Data.SqlClient;
     using System.Diagnostics;
+    using Jallavik.Cms;
+    using Jallavik.Cms.Common;
+    using Jallavik.Workflow.Runtime;
     using Xunit;
 
     /// <summary>
@@ -94,6 +97,62 @@ namespace Jallavik.Tests
             Switch.Initializing -= handler;
             Trace.Listeners.Clear();
             Trace.Listeners.AddRange(listeners);
+        }
+    }
+
+    /// <summary>
+    /// Orders of their own for each test, started the way a host starts them.
+    /// </summary>
+    public static class Orders
+    {
+        public const string CardPayment = "Jallavik.Cms.Commerce.CreditCardPayment";
+        public const string CheckPayment = "Jallavik.Cms.Commerce.CheckPayment";
+        public const string ClientIP = "198.51.100.7";
+        public const string DefaultWorkflow = "Jallavik.Workflow.Commerce.OrderingSequentialWorkflow, Jallavik.Workflow";
+
+        /// <summary>
+        /// A new order of one product of the schema: the boots (tangible, 25 in stock) or the
+        /// trail guide (a download). Its customer is customer{id}@example.com.
+        /// </summary>
+        public static long New(bool tangible, string paymentType, int quantity = 1)
+        {
+            return Convert.ToInt64(HostFixture.Scalar(
+                "WITH o AS (INSERT INTO orders (order_id, client_ip, customer_email) " +
+                "SELECT id, @clientIp, 'customer' || id || '@example.com' FROM (SELECT GREATEST(max(order_id), 100000) + 1 AS id FROM orders) n RETURNING order_id), " +
+                "i AS (INSERT INTO order_items (order_id, product_id, quantity) SELECT order_id, @productId, @quantity FROM o), " +
+                "p AS (INSERT INTO order_payments (order_id, payment_type) SELECT order_id, @paymentType FROM o) " +
+                "SELECT order_id FROM o",
+                new SqlParameter("@clientIp", ClientIP), new SqlParameter("@productId", tangible ? 501L : 502L),
+                new SqlParameter("@quantity", quantity), new SqlParameter("@paymentType", paymentType)));
+        }
+
+        public static string Customer(long orderId)
+        {
+            return "customer" + orderId + "@example.com";
+        }
+
+        public static Guid Start(long orderId)
+        {
+            Dictionary<string, object> namedArgumentValues = new Dictionary<string, object>();
+            namedArgumentValues.Add("RequestInformation", ObjectFactory.GetRequestInfoProvider().GetRequestInformation());
+            Guid workflowId = WorkflowHandler.StartOrderingWorkflow(namedArgumentValues);
+            WorkflowHandler.RaiseEventOnWorkflow(workflowId, "RaiseOrderReceivedEvent", orderId);
+            return workflowId;
+        }
+
+        public static EkEnumeration.OrderStatus Status(long orderId)
+        {
+            return ObjectFactory.GetOrderManager(null).GetItem(orderId).Status;
+        }
+
+        public static string PaymentStates(long orderId)
+        {
+            return (string)HostFixture.Scalar("SELECT string_agg(state, ',') FROM order_payments WHERE order_id = @orderId", new SqlParameter("@orderId", orderId));
+        }
+
+        public static void SetWorkflowType(string typeName)
+        {
+            HostFixture.Scalar("UPDATE workflowtypes SET type_name = @typeName", new SqlParameter("@typeName", typeName));
         }
     }
 

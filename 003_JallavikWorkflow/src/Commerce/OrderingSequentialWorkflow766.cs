@@ -12,7 +12,6 @@ using Jallavik.Cms.Common;
 using Jallavik.Workflow.Activities.Order;
 using Jallavik.Workflow.Activities.Email;
 using Jallavik.Workflow.Services;
-using Jallavik.Workflow.Args.Email;
 using Jallavik.Workflow.Types;
 
 namespace Jallavik.Workflow.Commerce

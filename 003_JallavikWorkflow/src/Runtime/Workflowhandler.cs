@@ -231,9 +231,9 @@ namespace Jallavik.Workflow.Runtime
 
         private static bool IsValidAssembly(string fullName)
         {
-            // Checks only the first 11 characters, so only names starting with "jallavik.asm." are
-            // excluded; this throws for names shorter than 11 characters.
-            if (fullName.ToLower().IndexOf("jallavik.asm.", 0, 11) != -1)
+            // Checks only the first 13 characters, so only names starting with "jallavik.asm." are
+            // excluded; this throws for names shorter than 13 characters.
+            if (fullName.ToLower().IndexOf("jallavik.asm.", 0, "jallavik.asm.".Length) != -1)
             {
                 return false;
             }
