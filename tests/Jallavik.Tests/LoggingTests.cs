@@ -65,14 +65,15 @@ namespace Jallavik.Tests
             TimedDirectly();
             TimedThroughLogWriter(new LogWriter());
 
+            List<LogRow> rows = HostFixture.LogRowsSince(mark);
             Assert.Equal(new[]
             {
                 "Enter Method: LoggingTests::TimedDirectly()",
                 "Exit Method: LoggingTests::TimedDirectly() - Elapsed time",
                 "Enter Method: LoggingTests::TimedThroughLogWriter(ILogWriter writer)",
                 "Exit Method: LoggingTests::TimedThroughLogWriter(ILogWriter writer) - Elapsed time",
-            }, HostFixture.LogRowsSince(mark).Select(r => r.Message.Split(" (h:m:s:ms)")[0]));
-            Assert.All(HostFixture.LogRowsSince(mark), r => Assert.Equal("Verbose,Tracing", r.Categories));
+            }, rows.Select(r => r.Message.Split(" (h:m:s:ms)")[0]));
+            Assert.All(rows, r => Assert.Equal("Verbose,Tracing", r.Categories));
         }
 
         [Fact]
