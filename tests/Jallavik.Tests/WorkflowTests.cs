@@ -2,6 +2,7 @@ namespace Jallavik.Tests
 {
     using System;
     using System.Collections.Generic;
+    using System.Data.SqlClient;
     using System.Linq;
     using System.Reflection;
     using System.Reflection.Emit;
@@ -28,7 +29,7 @@ namespace Jallavik.Tests
 
                 Assert.Equal(EkEnumeration.OrderStatus.Completed, Orders.Status(orderId));
                 Assert.Equal("Captured", Orders.PaymentStates(orderId));
-                Assert.Equal(workflowId, HostFixture.Scalar("SELECT workflow_id FROM orders WHERE order_id = " + orderId));
+                Assert.Equal(workflowId, HostFixture.Scalar("SELECT workflow_id FROM orders WHERE order_id = @orderId", new SqlParameter("@orderId", orderId)));
                 Assert.Equal(new[] { "Order " + orderId + " received", "Order " + orderId + " completed" }, smtp.Mails.Select(m => m.Subject));
                 Assert.All(smtp.Mails, m => Assert.Equal(Orders.Customer(orderId), Assert.Single(m.To)));
                 Assert.Null(WorkflowHandler.GetWorkflow(workflowId));
@@ -154,9 +155,22 @@ namespace Jallavik.Tests
             Assert.Contains("Jallavik.Workflow.Commerce.OrderingSequentialWorkflow801, Jallavik.Workflow", workflows);
             Assert.Contains("Jallavik.Workflow.Commerce.OrderingSequentialWorkflow801, Jallavik.Workflow.Commerce", workflows);
             Assert.DoesNotContain(workflows, w => w.EndsWith("Jallavik.Asm.Generated"));
+            Assert.Contains(typeof(HostStateMachineWorkflow).FullName + ", Jallavik.Tests", workflows);
             Assert.Null(WorkflowHandler.GetWorkflow(Guid.NewGuid()));
             Assert.Equal("shop@example.com", WorkflowHandler.GetOrderingService().RequestInformation.CommerceSettings.AdminEmail);
             Assert.False(WorkflowHandler.DTCRunning());
+
+            Orders.SetWorkflowType(typeof(HostStateMachineWorkflow).FullName + ", Jallavik.Tests");
+            try
+            {
+                Guid workflowId = WorkflowHandler.StartOrderingWorkflow(new Dictionary<string, object>());
+                Assert.NotNull(WorkflowHandler.GetWorkflow(workflowId));
+                Assert.Empty(WorkflowHandler.GetOrderEventQueue(workflowId));
+            }
+            finally
+            {
+                Orders.SetWorkflowType(Orders.DefaultWorkflow);
+            }
         }
 
         [Fact]
@@ -180,6 +194,13 @@ namespace Jallavik.Tests
                 Orders.SetWorkflowType(Orders.DefaultWorkflow);
             }
         }
+    }
+
+    /// <summary>
+    /// A host's state-machine ordering workflow: it waits in OrderReceivedState.
+    /// </summary>
+    public sealed class HostStateMachineWorkflow : OrderingStateMachineWorkflowActivity
+    {
     }
 
     /// <summary>

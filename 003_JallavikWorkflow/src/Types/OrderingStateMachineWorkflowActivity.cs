@@ -40,6 +40,11 @@ namespace Jallavik.Workflow.Types
 
         #endregion
 
+        public OrderingStateMachineWorkflowActivity()
+        {
+            InitializeComponent();
+        }
+
         #region Designer Code
 
         /// <summary>
