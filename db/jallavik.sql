@@ -142,31 +142,27 @@ INSERT INTO order_messages (message_type, subject, body) VALUES
 ON CONFLICT (message_type) DO UPDATE SET subject = EXCLUDED.subject, body = EXCLUDED.body;
 
 -- The example's orders, put back to their start state on every load: 1001 with tangible items in
--- stock, paid by card; 1002 a download paid by card; 1003 a download paid by check.
+-- stock, paid by card; 1002 a download paid by card.
 INSERT INTO products (product_id, title, is_tangible, units_in_stock) VALUES
     (501, 'Hiking boots', true, 25),
-    (502, 'Trail guide (download)', false, 1000),
-    (503, 'Map pack (download)', false, 1000)
+    (502, 'Trail guide (download)', false, 1000)
 ON CONFLICT (product_id) DO UPDATE SET title = EXCLUDED.title, is_tangible = EXCLUDED.is_tangible,
     units_in_stock = EXCLUDED.units_in_stock;
 
 INSERT INTO orders (order_id, status, workflow_id, client_ip, customer_email) VALUES
     (1001, 0, NULL, '192.0.2.10', 'alice@example.com'),
-    (1002, 0, NULL, '192.0.2.11', 'bob@example.com'),
-    (1003, 0, NULL, '192.0.2.12', 'carol@example.com')
+    (1002, 0, NULL, '192.0.2.11', 'bob@example.com')
 ON CONFLICT (order_id) DO UPDATE SET status = EXCLUDED.status, workflow_id = EXCLUDED.workflow_id,
     client_ip = EXCLUDED.client_ip, customer_email = EXCLUDED.customer_email;
 
 INSERT INTO order_items (order_id, product_id, quantity) VALUES
     (1001, 501, 1),
-    (1002, 502, 1),
-    (1003, 503, 1)
+    (1002, 502, 1)
 ON CONFLICT (order_id, product_id) DO UPDATE SET quantity = EXCLUDED.quantity;
 
 INSERT INTO order_payments (payment_id, order_id, payment_type, state) VALUES
     (1, 1001, 'Jallavik.Cms.Commerce.CreditCardPayment', 'Authorized'),
-    (2, 1002, 'Jallavik.Cms.Commerce.CreditCardPayment', 'Authorized'),
-    (3, 1003, 'Jallavik.Cms.Commerce.CheckPayment', 'Authorized')
+    (2, 1002, 'Jallavik.Cms.Commerce.CreditCardPayment', 'Authorized')
 ON CONFLICT (payment_id) DO UPDATE SET order_id = EXCLUDED.order_id, payment_type = EXCLUDED.payment_type,
     state = EXCLUDED.state;
 

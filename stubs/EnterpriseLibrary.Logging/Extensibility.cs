@@ -35,9 +35,6 @@ namespace Microsoft.Practices.EnterpriseLibrary.Common.Configuration
     {
         public ConfigurationElementTypeAttribute(Type configurationType)
         {
-            ConfigurationType = configurationType;
         }
-
-        public Type ConfigurationType { get; private set; }
     }
 }

@@ -67,12 +67,6 @@ namespace System.Data.SqlClient
                     case SqlDbType.Bit:
                         parameter.NpgsqlDbType = NpgsqlDbType.Boolean;
                         break;
-                    case SqlDbType.BigInt:
-                        parameter.NpgsqlDbType = NpgsqlDbType.Bigint;
-                        break;
-                    case SqlDbType.UniqueIdentifier:
-                        parameter.NpgsqlDbType = NpgsqlDbType.Uuid;
-                        break;
                     default:
                         throw new NotSupportedException("SqlDbType " + sqlDbType.Value + " has no PostgreSQL mapping here.");
                 }

@@ -76,10 +76,6 @@ namespace System.Workflow.Activities
     /// </summary>
     public class FaultHandlersActivity : CompositeActivity
     {
-        internal override IEnumerable<IList<HandleExternalEventActivity>> Run(ActivityExecutionContext context)
-        {
-            yield break;
-        }
     }
 
     public class StateActivity : CompositeActivity

@@ -11,22 +11,16 @@ namespace System.Workflow.ComponentModel
 
     public sealed class DependencyProperty
     {
-        private DependencyProperty(string name, Type propertyType, Type ownerType)
+        private DependencyProperty(Type propertyType)
         {
-            Name = name;
             PropertyType = propertyType;
-            OwnerType = ownerType;
         }
-
-        public string Name { get; private set; }
 
         public Type PropertyType { get; private set; }
 
-        public Type OwnerType { get; private set; }
-
         public static DependencyProperty Register(string name, Type propertyType, Type ownerType)
         {
-            return new DependencyProperty(name, propertyType, ownerType);
+            return new DependencyProperty(propertyType);
         }
     }
 
@@ -84,12 +78,7 @@ namespace System.Workflow.ComponentModel
 
     public enum ActivityExecutionStatus
     {
-        Initialized,
-        Executing,
-        Canceling,
-        Closed,
-        Compensating,
-        Faulting
+        Closed
     }
 
     public class Activity
@@ -230,8 +219,6 @@ namespace System.Workflow.ComponentModel.Compiler
 {
     public enum ValidationOption
     {
-        None,
-        Optional,
         Required
     }
 
@@ -240,10 +227,7 @@ namespace System.Workflow.ComponentModel.Compiler
     {
         public ValidationOptionAttribute(ValidationOption validationOption)
         {
-            ValidationOption = validationOption;
         }
-
-        public ValidationOption ValidationOption { get; private set; }
     }
 }
 

@@ -24,7 +24,7 @@ namespace System.Workflow.Activities
             InstanceId = instanceId;
         }
 
-        public Guid InstanceId { get; set; }
+        public Guid InstanceId { get; private set; }
     }
 
     /// <summary>
@@ -36,10 +36,6 @@ namespace System.Workflow.Activities
     {
         private readonly List<object> services = new List<object>();
         private WorkflowRuntime runtime;
-
-        public ExternalDataExchangeService()
-        {
-        }
 
         /// <summary>
         /// Adds the services that the section named by "ConfigurationSection" lists.
