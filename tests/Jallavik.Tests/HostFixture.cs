@@ -150,9 +150,27 @@ namespace Jallavik.Tests
             return (string)HostFixture.Scalar("SELECT string_agg(state, ',') FROM order_payments WHERE order_id = @orderId", new SqlParameter("@orderId", orderId));
         }
 
-        public static void SetWorkflowType(string typeName)
+        /// <summary>
+        /// Names the type in the workflowtypes row until the result is disposed, then the default
+        /// workflow again.
+        /// </summary>
+        public static IDisposable UseWorkflowType(string typeName)
+        {
+            SetWorkflowType(typeName);
+            return new DefaultWorkflowType();
+        }
+
+        private static void SetWorkflowType(string typeName)
         {
             HostFixture.Scalar("UPDATE workflowtypes SET type_name = @typeName", new SqlParameter("@typeName", typeName));
+        }
+
+        private sealed class DefaultWorkflowType : IDisposable
+        {
+            public void Dispose()
+            {
+                SetWorkflowType(DefaultWorkflow);
+            }
         }
     }
 

@@ -83,29 +83,22 @@ namespace Jallavik.Tests
         {
             long delayed = Orders.New(false, Orders.CheckPayment);
             long card = Orders.New(false, Orders.CardPayment);
-            Orders.SetWorkflowType("Jallavik.Workflow.Commerce.OrderingSequentialWorkflow766, Jallavik.Workflow");
-            try
+            using (Orders.UseWorkflowType("Jallavik.Workflow.Commerce.OrderingSequentialWorkflow766, Jallavik.Workflow"))
+            using (SmtpListener smtp = new SmtpListener())
             {
-                using (SmtpListener smtp = new SmtpListener())
-                {
-                    Guid workflowId = Orders.Start(delayed);
-                    Assert.Equal("Authorized", Orders.PaymentStates(delayed));
-                    Assert.Equal(new[] { "OnOrderPayment", "OnOrderCancelled" }, WorkflowHandler.GetOrderEventQueue(workflowId));
+                Guid workflowId = Orders.Start(delayed);
+                Assert.Equal("Authorized", Orders.PaymentStates(delayed));
+                Assert.Equal(new[] { "OnOrderPayment", "OnOrderCancelled" }, WorkflowHandler.GetOrderEventQueue(workflowId));
 
-                    WorkflowHandler.RaiseEventOnWorkflow(workflowId, "RaiseOrderPaymentEvent", delayed);
-                    Assert.Equal(EkEnumeration.OrderStatus.Completed, Orders.Status(delayed));
-                    Assert.Equal("Captured", Orders.PaymentStates(delayed));
-                    Assert.Null(WorkflowHandler.GetWorkflow(workflowId));
+                WorkflowHandler.RaiseEventOnWorkflow(workflowId, "RaiseOrderPaymentEvent", delayed);
+                Assert.Equal(EkEnumeration.OrderStatus.Completed, Orders.Status(delayed));
+                Assert.Equal("Captured", Orders.PaymentStates(delayed));
+                Assert.Null(WorkflowHandler.GetWorkflow(workflowId));
 
-                    Orders.Start(card);
-                    Assert.Equal(EkEnumeration.OrderStatus.Completed, Orders.Status(card));
-                    Assert.Equal("Captured", Orders.PaymentStates(card));
-                    Assert.Equal(4, smtp.Mails.Count(m => m.Subject.EndsWith(" completed") || m.Subject.EndsWith(" received")));
-                }
-            }
-            finally
-            {
-                Orders.SetWorkflowType(Orders.DefaultWorkflow);
+                Orders.Start(card);
+                Assert.Equal(EkEnumeration.OrderStatus.Completed, Orders.Status(card));
+                Assert.Equal("Captured", Orders.PaymentStates(card));
+                Assert.Equal(4, smtp.Mails.Count(m => m.Subject.EndsWith(" completed") || m.Subject.EndsWith(" received")));
             }
         }
 
@@ -114,28 +107,21 @@ namespace Jallavik.Tests
         {
             long cancelled = Orders.New(true, Orders.CardPayment);
             long fraud = Orders.New(true, Orders.CardPayment);
-            Orders.SetWorkflowType("Jallavik.Workflow.Commerce.OrderingSequentialWorkflow801, Jallavik.Workflow.Commerce");
-            try
+            using (Orders.UseWorkflowType("Jallavik.Workflow.Commerce.OrderingSequentialWorkflow801, Jallavik.Workflow.Commerce"))
+            using (SmtpListener smtp = new SmtpListener())
             {
-                using (SmtpListener smtp = new SmtpListener())
-                {
-                    Guid workflowId = Orders.Start(cancelled);
-                    Assert.Equal("Jallavik.Workflow.Commerce", WorkflowHandler.GetWorkflow(workflowId).GetWorkflowDefinition().GetType().Assembly.GetName().Name);
-                    Assert.Equal(EkEnumeration.OrderStatus.InProcess, Orders.Status(cancelled));
+                Guid workflowId = Orders.Start(cancelled);
+                Assert.Equal("Jallavik.Workflow.Commerce", WorkflowHandler.GetWorkflow(workflowId).GetWorkflowDefinition().GetType().Assembly.GetName().Name);
+                Assert.Equal(EkEnumeration.OrderStatus.InProcess, Orders.Status(cancelled));
 
-                    WorkflowHandler.RaiseEventOnWorkflow(workflowId, "RaiseOrderCancelledEvent", cancelled);
-                    WorkflowHandler.RaiseEventOnWorkflow(Orders.Start(fraud), "RaiseOrderFraudEvent", fraud);
+                WorkflowHandler.RaiseEventOnWorkflow(workflowId, "RaiseOrderCancelledEvent", cancelled);
+                WorkflowHandler.RaiseEventOnWorkflow(Orders.Start(fraud), "RaiseOrderFraudEvent", fraud);
 
-                    Assert.Equal(EkEnumeration.OrderStatus.Cancelled, Orders.Status(cancelled));
-                    Assert.Equal("Voided", Orders.PaymentStates(cancelled));
-                    Assert.Equal(EkEnumeration.OrderStatus.Fraud, Orders.Status(fraud));
-                    Assert.Equal("Voided", Orders.PaymentStates(fraud));
-                    Assert.Contains("Order " + cancelled + " cancelled", smtp.Mails.Select(m => m.Subject));
-                }
-            }
-            finally
-            {
-                Orders.SetWorkflowType(Orders.DefaultWorkflow);
+                Assert.Equal(EkEnumeration.OrderStatus.Cancelled, Orders.Status(cancelled));
+                Assert.Equal("Voided", Orders.PaymentStates(cancelled));
+                Assert.Equal(EkEnumeration.OrderStatus.Fraud, Orders.Status(fraud));
+                Assert.Equal("Voided", Orders.PaymentStates(fraud));
+                Assert.Contains("Order " + cancelled + " cancelled", smtp.Mails.Select(m => m.Subject));
             }
         }
 
@@ -160,24 +146,18 @@ namespace Jallavik.Tests
             Assert.Equal("shop@example.com", WorkflowHandler.GetOrderingService().RequestInformation.CommerceSettings.AdminEmail);
             Assert.False(WorkflowHandler.DTCRunning());
 
-            Orders.SetWorkflowType(typeof(HostStateMachineWorkflow).FullName + ", Jallavik.Tests");
-            try
+            using (Orders.UseWorkflowType(typeof(HostStateMachineWorkflow).FullName + ", Jallavik.Tests"))
             {
                 Guid workflowId = WorkflowHandler.StartOrderingWorkflow(new Dictionary<string, object>());
                 Assert.NotNull(WorkflowHandler.GetWorkflow(workflowId));
                 Assert.Empty(WorkflowHandler.GetOrderEventQueue(workflowId));
-            }
-            finally
-            {
-                Orders.SetWorkflowType(Orders.DefaultWorkflow);
             }
         }
 
         [Fact]
         public void ContentEventsReachAWorkflowWaitingForThem()
         {
-            Orders.SetWorkflowType(typeof(ContentApprovalWorkflow).FullName + ", Jallavik.Tests");
-            try
+            using (Orders.UseWorkflowType(typeof(ContentApprovalWorkflow).FullName + ", Jallavik.Tests"))
             {
                 Guid workflowId = WorkflowHandler.StartOrderingWorkflow(new Dictionary<string, object>());
                 Assert.Equal(new[] { "OnContentApproved" }, WorkflowHandler.GetOrderEventQueue(workflowId));
@@ -188,10 +168,6 @@ namespace Jallavik.Tests
                 Assert.Equal(42, ContentApprovalWorkflow.ApprovedContentId);
                 Assert.Null(WorkflowHandler.GetWorkflow(workflowId));
                 Assert.Throws<InvalidOperationException>(() => service.RaiseApprovedEvent(workflowId, 42, 1033));
-            }
-            finally
-            {
-                Orders.SetWorkflowType(Orders.DefaultWorkflow);
             }
         }
     }
