@@ -177,11 +177,10 @@ namespace Jallavik.Cms.Instrumentation {
                 string sTimeInfo = String.Empty;
                 string sMethodProtype = logInstance.GetCallingMethodInfo();
 
-                // This check runs outside the lock and can race with another thread adding or
-                // removing its own key.
-                if(logInstance.threadSafeMethodStacks.ContainsKey(Thread.CurrentThread.ManagedThreadId) &&
-                   logInstance.threadSafeMethodStacks[Thread.CurrentThread.ManagedThreadId].Count > 0) {
-                    lock(objToLockThread) {
+                // The check runs under the same lock as the adds and removes of other threads.
+                lock(objToLockThread) {
+                    if(logInstance.threadSafeMethodStacks.ContainsKey(Thread.CurrentThread.ManagedThreadId) &&
+                       logInstance.threadSafeMethodStacks[Thread.CurrentThread.ManagedThreadId].Count > 0) {
                         StackTimerInfo tempStackInfo = logInstance.threadSafeMethodStacks[Thread.CurrentThread.ManagedThreadId].Peek();
                         // Only the top frame is compared (case-insensitive); an unmatched end
                         // leaves the stack as is, so one missed end makes later ends for outer
@@ -206,9 +205,9 @@ namespace Jallavik.Cms.Instrumentation {
                             sTimeInfo = String.Format("Exit Method: {0} - no timer info available method stack missing exit or enter", sMethodProtype);
                         }
                     }
-                }
-                else {
-                    sTimeInfo = String.Format("Exit Method: {0} - no timer info available method stack empty", sMethodProtype);
+                    else {
+                        sTimeInfo = String.Format("Exit Method: {0} - no timer info available method stack empty", sMethodProtype);
+                    }
                 }
                 logInstance.BaseWrite(logInstance.BuildLogEntry(sTimeInfo, LogLevel.Verbose, new string[] { "Tracing" }));
             }
@@ -290,9 +289,8 @@ namespace Jallavik.Cms.Instrumentation {
                     methodLogEntry.Append("(");
                     int iCount = 1;
                     foreach(ParameterInfo ParameterInfo in parameterCollection) {
-                        // IsRetval marks a return value, not a ref parameter, so "ref " is not
-                        // produced for ref arguments; ref and out parameters both show IsOut.
-                        methodLogEntry.Append((ParameterInfo.IsRetval ? "ref " : ""));
+                        // A by-ref parameter that is not out is a ref parameter.
+                        methodLogEntry.Append((ParameterInfo.ParameterType.IsByRef && !ParameterInfo.IsOut ? "ref " : ""));
                         methodLogEntry.Append((ParameterInfo.IsOut ? "out " : ""));
                         methodLogEntry.Append(ParameterInfo.ParameterType.Name);
                         methodLogEntry.Append(" ");
@@ -369,13 +367,14 @@ namespace Jallavik.Cms.Instrumentation {
         }
 
         /// <summary>
-        /// Lazy creation is not locked; two threads racing on first use can each build an instance,
-        /// and the later one wins.
+        /// Lazy creation is locked, so threads racing on first use share one instance.
         /// </summary>
         private static Log logInstance {
             get {
-                if(_instance == null) {
-                    _instance = new Log();
+                lock(objToLockThread) {
+                    if(_instance == null) {
+                        _instance = new Log();
+                    }
                 }
                 return _instance;
             }
