@@ -73,7 +73,7 @@ namespace Jallavik.Cms.Search.Contracts.Solr
 
         private string Hash(string input)
         {
-            HashAlgorithm hasher = MD5.Create();
+            using HashAlgorithm hasher = MD5.Create();
             byte[] inputBytes = Encoding.UTF8.GetBytes(input.ToCharArray());
             byte[] hashBytes = hasher.ComputeHash(inputBytes);
 
