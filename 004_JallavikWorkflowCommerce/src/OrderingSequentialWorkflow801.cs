@@ -61,12 +61,11 @@ namespace Jallavik.Workflow.Commerce {
         }
         
         /// <summary>
-        /// WaitAction checks this before each pass. It always returns true, so the loop never ends
-        /// on its condition, and after a shipped, cancelled or fraud branch the workflow waits for
-        /// the next order event again.
+        /// WaitAction checks this before each pass. It asks the order service whether the order is
+        /// still pending, so the loop ends once a shipped, cancelled or fraud branch has finished.
         /// </summary>
         private void IsProcessPending(object sender, System.Workflow.Activities.ConditionalEventArgs e) {
-            e.Result = true;
+            e.Result = new Jallavik.Workflow.Services.OrderWorkflowService { RequestInformation = this.RequestInformation }.IsProcessPending(this.OrderId);
         }
         #endregion
     }

@@ -30,8 +30,9 @@ namespace Jallavik.Example
 
             Console.WriteLine("Order {0} waits for: {1}", tangibleOrder, string.Join(", ", WorkflowHandler.GetOrderEventQueue(tangibleWorkflow)));
             WorkflowHandler.RaiseEventOnWorkflow(tangibleWorkflow, "RaiseOrderShippedEvent", tangibleOrder);
-            WorkflowHandler.RaiseEventOnWorkflow(tangibleWorkflow, "RaiseOrderProcessedEvent", tangibleOrder);
             Console.WriteLine("Order {0} waits for: {1}", tangibleOrder, string.Join(", ", WorkflowHandler.GetOrderEventQueue(tangibleWorkflow)));
+            WorkflowHandler.RaiseEventOnWorkflow(tangibleWorkflow, "RaiseOrderProcessedEvent", tangibleOrder);
+            Console.WriteLine("Order {0} workflow ended: {1}", tangibleOrder, WorkflowHandler.GetWorkflow(tangibleWorkflow) == null);
 
             foreach (long orderId in new[] { tangibleOrder, downloadOrder })
             {

@@ -1,6 +1,7 @@
 namespace Jallavik.Tests
 {
     using System;
+    using System.Collections.Generic;
     using System.Linq;
     using Jallavik.Cms;
     using Jallavik.Cms.Common;
@@ -26,8 +27,8 @@ namespace Jallavik.Tests
             Assert.Equal(tangible, service.OrderId);
 
             Assert.True(service.CheckStock(download));
-            Assert.False(service.CheckStock(tangible));
-            Assert.False(service.CheckStock(Orders.New(false, Orders.CardPayment, 1001)));
+            Assert.True(service.CheckStock(tangible));
+            Assert.False(service.CheckStock(Orders.New(true, Orders.CardPayment, 1001)));
 
             service.CaptureOrder(download);
             Assert.Equal("Captured", Orders.PaymentStates(download));
@@ -49,8 +50,12 @@ namespace Jallavik.Tests
             long mark = HostFixture.LogMark();
 
             WorkflowHandler.GetOrderingService().RaiseOrderProcessedEvent(workflowId, orderId);
+            WorkflowHandler.GetOrderingService().RaiseOrderProcessedEvent(workflowId, -orderId);
 
-            LogRow row = Assert.Single(HostFixture.LogRowsSince(mark));
+            List<LogRow> rows = HostFixture.LogRowsSince(mark);
+            Assert.Equal(2, rows.Count);
+            Assert.Equal(-orderId, rows[1].OrderId);
+            LogRow row = rows[0];
             Assert.StartsWith("Expection raised when raising an OrderProcessedEvent:", row.Message);
             Assert.Contains("is not waiting for IOrderWorkflowService.OnOrderProcessed", row.Message);
             Assert.Equal("Verbose,CommerceOrder", row.Categories);

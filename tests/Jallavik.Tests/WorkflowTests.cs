@@ -56,7 +56,7 @@ namespace Jallavik.Tests
 
                 WorkflowHandler.RaiseEventOnWorkflow(workflowId, "RaiseOrderProcessedEvent", orderId);
                 Assert.Equal(EkEnumeration.OrderStatus.Completed, Orders.Status(orderId));
-                Assert.Equal(ListenQueue, WorkflowHandler.GetOrderEventQueue(workflowId));
+                Assert.Null(WorkflowHandler.GetWorkflow(workflowId));
                 Assert.Equal(new[] { " received", " shipped", " completed" }, smtp.Mails.Select(m => m.Subject.Replace("Order " + orderId, string.Empty)));
             }
         }
@@ -68,12 +68,16 @@ namespace Jallavik.Tests
             long fraud = Orders.New(true, Orders.CardPayment);
             using (SmtpListener smtp = new SmtpListener())
             {
-                WorkflowHandler.RaiseEventOnWorkflow(Orders.Start(cancelled), "RaiseOrderCancelledEvent", cancelled);
-                WorkflowHandler.RaiseEventOnWorkflow(Orders.Start(fraud), "RaiseOrderFraudEvent", fraud);
+                Guid cancelledWorkflow = Orders.Start(cancelled);
+                WorkflowHandler.RaiseEventOnWorkflow(cancelledWorkflow, "RaiseOrderCancelledEvent", cancelled);
+                Guid fraudWorkflow = Orders.Start(fraud);
+                WorkflowHandler.RaiseEventOnWorkflow(fraudWorkflow, "RaiseOrderFraudEvent", fraud);
 
                 Assert.Equal(EkEnumeration.OrderStatus.Cancelled, Orders.Status(cancelled));
                 Assert.Equal(EkEnumeration.OrderStatus.Fraud, Orders.Status(fraud));
                 Assert.Equal("Authorized", Orders.PaymentStates(cancelled));
+                Assert.Null(WorkflowHandler.GetWorkflow(cancelledWorkflow));
+                Assert.Null(WorkflowHandler.GetWorkflow(fraudWorkflow));
                 Assert.Equal(new[] { "Order " + cancelled + " received", "Order " + cancelled + " cancelled", "Order " + fraud + " received" }, smtp.Mails.Select(m => m.Subject));
             }
         }
@@ -83,6 +87,7 @@ namespace Jallavik.Tests
         {
             long delayed = Orders.New(false, Orders.CheckPayment);
             long card = Orders.New(false, Orders.CardPayment);
+            long cancelled = Orders.New(true, Orders.CardPayment);
             using (Orders.UseWorkflowType("Jallavik.Workflow.Commerce.OrderingSequentialWorkflow766, Jallavik.Workflow"))
             using (SmtpListener smtp = new SmtpListener())
             {
@@ -99,6 +104,11 @@ namespace Jallavik.Tests
                 Assert.Equal(EkEnumeration.OrderStatus.Completed, Orders.Status(card));
                 Assert.Equal("Captured", Orders.PaymentStates(card));
                 Assert.Equal(4, smtp.Mails.Count(m => m.Subject.EndsWith(" completed") || m.Subject.EndsWith(" received")));
+
+                Guid cancelledWorkflow = Orders.Start(cancelled);
+                WorkflowHandler.RaiseEventOnWorkflow(cancelledWorkflow, "RaiseOrderCancelledEvent", cancelled);
+                Assert.Equal(EkEnumeration.OrderStatus.Cancelled, Orders.Status(cancelled));
+                Assert.Null(WorkflowHandler.GetWorkflow(cancelledWorkflow));
             }
         }
 
@@ -115,10 +125,17 @@ namespace Jallavik.Tests
                 Assert.Equal(EkEnumeration.OrderStatus.InProcess, Orders.Status(cancelled));
 
                 WorkflowHandler.RaiseEventOnWorkflow(workflowId, "RaiseOrderCancelledEvent", cancelled);
-                WorkflowHandler.RaiseEventOnWorkflow(Orders.Start(fraud), "RaiseOrderFraudEvent", fraud);
+                Guid fraudWorkflow;
+                using (Orders.UseWorkflowType("Jallavik.Workflow.Commerce.OrderingSequentialWorkflow801, Jallavik.Workflow"))
+                {
+                    fraudWorkflow = Orders.Start(fraud);
+                }
+                WorkflowHandler.RaiseEventOnWorkflow(fraudWorkflow, "RaiseOrderFraudEvent", fraud);
 
                 Assert.Equal(EkEnumeration.OrderStatus.Cancelled, Orders.Status(cancelled));
                 Assert.Equal("Voided", Orders.PaymentStates(cancelled));
+                Assert.Null(WorkflowHandler.GetWorkflow(workflowId));
+                Assert.Null(WorkflowHandler.GetWorkflow(fraudWorkflow));
                 Assert.Equal(EkEnumeration.OrderStatus.Fraud, Orders.Status(fraud));
                 Assert.Equal("Voided", Orders.PaymentStates(fraud));
                 Assert.Contains("Order " + cancelled + " cancelled", smtp.Mails.Select(m => m.Subject));

@@ -67,13 +67,12 @@ namespace Jallavik.Workflow.Commerce
       }
 
       /// <summary>
-      /// Always true, so WaitAction never stops on its own condition. After any event branch
-      /// finishes, including shipped, cancelled or fraud, the listen waits again for the next
-      /// event.
+      /// Asks the order service whether the order is still pending, so WaitAction ends once a
+      /// shipped, cancelled or fraud branch has finished and listens again after an update.
       /// </summary>
       private void IsProcessPending(System.Object sender, ConditionalEventArgs e)
       {
-        e.Result=true;
+        e.Result=new Jallavik.Workflow.Services.OrderWorkflowService { RequestInformation = RequestInformation }.IsProcessPending(OrderId);
       }
 
     }

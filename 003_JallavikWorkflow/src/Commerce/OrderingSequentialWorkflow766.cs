@@ -113,12 +113,12 @@ namespace Jallavik.Workflow.Commerce
 		}
 
 		/// <summary>
-		/// Always true, so the WaitAction loop never ends through its condition. After each handled
-		/// event, including shipped, cancelled or fraud, it listens again for the next order event.
+		/// Asks the order service whether the order is still pending, so the WaitAction loop ends
+		/// once a shipped, cancelled or fraud branch has finished and listens again after an update.
 		/// </summary>
 		private void IsProcessPending(object sender, ConditionalEventArgs e)
 		{
-			e.Result = true;
+			e.Result = new OrderWorkflowService { RequestInformation = RequestInformation }.IsProcessPending(OrderId);
 		}
 
 		private void PaymentTimeoutFaultHandler(object sender, EventArgs e)

@@ -139,11 +139,11 @@ namespace Jallavik.Workflow.Commerce {
 		}
 
 		/// <summary>
-		/// Always true, so WaitAction listens again after every handled event. On each pass only
-		/// the first event to arrive runs, and this condition never ends the loop.
+		/// Asks the order service whether the order is still pending. On each pass only the first
+		/// event to arrive runs; the loop ends once a shipped, cancelled or fraud branch has finished.
 		/// </summary>
 		private void IsProcessPending(object sender, System.Workflow.Activities.ConditionalEventArgs e) {
-			e.Result = true;
+			e.Result = new Jallavik.Workflow.Services.OrderWorkflowService { RequestInformation = this.RequestInformation }.IsProcessPending(this.OrderId);
 		}
 		
 		/// <summary>

@@ -262,8 +262,8 @@ namespace Jallavik.Workflow.Runtime
         /// <param name="OrderId">Order Id in case this is a cancel event</param>
         public static void RaiseEventOnWorkflow(Guid workflowId, string methodName, long OrderId)
         {
-            // A null instance from GetWorkflow makes this throw NullReferenceException.
-            WorkflowInstance instance = GetWorkflow(workflowId);
+            // The runtime's own error for an unknown or finished instance reaches the caller.
+            WorkflowInstance instance = Runtime.GetWorkflow(workflowId);
             // The event service type is looked up in the workflow's own assembly so a custom
             // OrderWorkflowService with the same full name is used instead of the base one.
             Assembly workflowAssembly = instance.GetWorkflowDefinition().GetType().Assembly;
@@ -367,11 +367,17 @@ namespace Jallavik.Workflow.Runtime
                 if (null != _commerceservicekey
                     && _commerceservicekey != "")
                 {
-                    DTCStatus = (new System.ServiceProcess.ServiceController(_commerceservicekey)).Status;
+                    using (System.ServiceProcess.ServiceController controller = new System.ServiceProcess.ServiceController(_commerceservicekey))
+                    {
+                        DTCStatus = controller.Status;
+                    }
                 }
                 else
                 {
-                    DTCStatus = (new System.ServiceProcess.ServiceController("Distributed Transaction Coordinator")).Status;
+                    using (System.ServiceProcess.ServiceController controller = new System.ServiceProcess.ServiceController("Distributed Transaction Coordinator"))
+                    {
+                        DTCStatus = controller.Status;
+                    }
                 }
 
                 return DTCStatus == ServiceControllerStatus.Running;

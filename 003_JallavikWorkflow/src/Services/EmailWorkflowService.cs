@@ -57,13 +57,13 @@ namespace Jallavik.Workflow.Services
                     case "ordercancelled":
                     case "ordershipped":
                     case "ordercompleted":
-                        // Enum.Parse is case sensitive, so MessageType must match the enum name's
-                        // case even though the switch compares lower case.
-                        EmailMessageData emailMsg = orderManager.GetOrderMessage((EkEnumeration.EmailMessageTypes)Enum.Parse(typeof(EkEnumeration.EmailMessageTypes), Convert.ToString(_emailWorkItem.MessageType)), Convert.ToInt64(_emailWorkItem.WorkItem));
+                    {
+                        // Enum.Parse ignores case here, as the switch does.
+                        EmailMessageData emailMsg = orderManager.GetOrderMessage((EkEnumeration.EmailMessageTypes)Enum.Parse(typeof(EkEnumeration.EmailMessageTypes), Convert.ToString(_emailWorkItem.MessageType), true), Convert.ToInt64(_emailWorkItem.WorkItem));
 
-                        SmtpClient emailClient = new SmtpClient();
+                        using SmtpClient emailClient = new SmtpClient();
 
-                        MailMessage message = new MailMessage();
+                        using MailMessage message = new MailMessage();
 
                         // The sender is the commerce admin address if set, otherwise the system
                         // email.
@@ -127,6 +127,7 @@ namespace Jallavik.Workflow.Services
                         emailClient.Send(message);
                         LogMessage(orderData, "" + _emailWorkItem.MessageType.ToString() + " email sent to " + orderData.Customer.EmailAddress + "");
                         break;
+                    }
                     default:
                         break;
                 }                

@@ -136,7 +136,7 @@ namespace Jallavik.Workflow.Services
         public bool CheckStock(Int64 orderId)
         {
             // Any exception leaves the result at false, so a failed lookup reads the same as out
-            // of stock.
+            // of stock. An order without tangible items needs no stock.
             this._orderId = orderId;
             bool isInStock = false;
 
@@ -146,7 +146,7 @@ namespace Jallavik.Workflow.Services
                 // The order is read through the OrderId property, which the line above has just
                 // set to orderId.
                 EkCMS.Commerce.OrderData currentOrderData = orderMgr.GetItem(this.OrderId);
-                isInStock = orderMgr.ItemsInStock(orderId) && (!currentOrderData.HasTangibleItems);
+                isInStock = orderMgr.ItemsInStock(orderId) || (!currentOrderData.HasTangibleItems);
 
             }
             catch (Exception exp)
@@ -353,8 +353,8 @@ namespace Jallavik.Workflow.Services
 
                 if (orderMgr != null)
                 {
-                    // Capture errors are logged and swallowed, so the workflow cannot tell a
-                    // failed capture from a successful one.
+                    // Capture errors are logged and thrown again, so the workflow does not go on
+                    // as if the payment were captured.
                     orderMgr.Capture(orderId);
                 }
             }
@@ -362,6 +362,7 @@ namespace Jallavik.Workflow.Services
             catch (Exception exp)
             {
                 LogMessage(orderId, "Expection raised when capturing an order:" + exp.ToString());
+                throw;
             }
         }
 
@@ -440,8 +441,8 @@ namespace Jallavik.Workflow.Services
         /// </returns>
         public bool IsProcessPending(Int64 orderId)
         {
-            // Fraud, Shipped and Cancelled are treated as final; every other status counts as
-            // still pending.
+            // Fraud, Shipped, Completed and Cancelled are treated as final; every other status
+            // counts as still pending.
             EkCMS.Commerce.IOrderManager orderManager = EkCMS.ObjectFactory.GetOrderManager(this.RequestInformation);
 
             // When no order manager is available the method falls through and reports the order as
@@ -450,13 +451,13 @@ namespace Jallavik.Workflow.Services
             {
                 EkCMS.Commerce.OrderData order = orderManager.GetItem(orderId);
 
-                if (order.Status == EkCommon.EkEnumeration.OrderStatus.Fraud ||  order.Status == EkCommon.EkEnumeration.OrderStatus.Shipped || order.Status == EkCommon.EkEnumeration.OrderStatus.Cancelled)
+                if (order.Status == EkCommon.EkEnumeration.OrderStatus.Fraud ||  order.Status == EkCommon.EkEnumeration.OrderStatus.Shipped || order.Status == EkCommon.EkEnumeration.OrderStatus.Completed || order.Status == EkCommon.EkEnumeration.OrderStatus.Cancelled)
                 {
                     return false;
                 }
             }
 
-            // The default is true, so an order is only treated as finished when one of the three
+            // The default is true, so an order is only treated as finished when one of the four
             // final statuses is read.
             return true;
         }
@@ -472,8 +473,8 @@ namespace Jallavik.Workflow.Services
             // caught by them and leaves the calling method.
             EkCMS.Commerce.OrderData currentOrderData = null;
 
-            // The order is looked up again so that the log entry carries the client IP and id
-            // stored with the order.
+            // The order is looked up again so that the log entry carries the client IP stored with
+            // the order; an unknown order leaves it out.
             EkCMS.Commerce.IOrderManager orderMgr = EkCMS.ObjectFactory.GetOrderManager(this.RequestInformation);
             if (orderMgr != null)
             {
@@ -485,8 +486,11 @@ namespace Jallavik.Workflow.Services
             // These keys become the extended properties of the entry written under the
             // "CommerceOrder" category.
             extendedProperties.Add("UserId", this.RequestInformation.UserId);
-            extendedProperties.Add("IPAddress", currentOrderData.ClientIP);
-            extendedProperties.Add("OrderId", currentOrderData.Id);
+            if (currentOrderData != null)
+            {
+                extendedProperties.Add("IPAddress", currentOrderData.ClientIP);
+            }
+            extendedProperties.Add("OrderId", orderid);
 
             string categoryStr = "CommerceOrder";
 
