@@ -22,7 +22,7 @@ namespace Jallavik.Cms.Instrumentation {
         #endregion
 
         #region Members
-        private static Log _instance = null;
+        private static volatile Log _instance = null;
         private static Object objToLockThread = new Object();
 
         private TraceSwitch setLogLevel;
@@ -367,13 +367,16 @@ namespace Jallavik.Cms.Instrumentation {
         }
 
         /// <summary>
-        /// Lazy creation is locked, so threads racing on first use share one instance.
+        /// Lazy creation is locked, so threads racing on first use share one instance; once it
+        /// exists, reads take no lock.
         /// </summary>
         private static Log logInstance {
             get {
-                lock(objToLockThread) {
-                    if(_instance == null) {
-                        _instance = new Log();
+                if(_instance == null) {
+                    lock(objToLockThread) {
+                        if(_instance == null) {
+                            _instance = new Log();
+                        }
                     }
                 }
                 return _instance;
