@@ -3,8 +3,7 @@ namespace Jallavik.Cms.Common
     public class EkEnumeration
     {
         /// <summary>
-        /// The numbers are stored in orders.status and cast by the workflow designer code, so they
-        /// must not change.
+        /// The numbers are stored in orders.status, so they must not change.
         /// </summary>
         public enum OrderStatus
         {

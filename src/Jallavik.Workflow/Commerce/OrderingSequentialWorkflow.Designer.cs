@@ -95,7 +95,7 @@ namespace Jallavik.Workflow.Commerce
             this.UpdateAsFraud.Name = "UpdateAsFraud";
             activitybind1.Name = "OrderingSequentialWorkflow";
             activitybind1.Path = "OrderId";
-            this.UpdateAsFraud.orderStatus = ((Jallavik.Cms.Common.EkEnumeration.OrderStatus)(6));
+            this.UpdateAsFraud.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Fraud;
             this.UpdateAsFraud.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind1)));
             // 
             // HandleFraudEvent
@@ -129,7 +129,7 @@ namespace Jallavik.Workflow.Commerce
             this.UpdateCancelled.Name = "UpdateCancelled";
             activitybind4.Name = "OrderingSequentialWorkflow";
             activitybind4.Path = "OrderId";
-            this.UpdateCancelled.orderStatus = ((Jallavik.Cms.Common.EkEnumeration.OrderStatus)(4));
+            this.UpdateCancelled.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Cancelled;
             this.UpdateCancelled.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind4)));
             // 
             // HandleCancelledEvent
@@ -163,7 +163,7 @@ namespace Jallavik.Workflow.Commerce
             this.UpdateCompleted2.Name = "UpdateCompleted2";
             activitybind7.Name = "OrderingSequentialWorkflow";
             activitybind7.Path = "OrderId";
-            this.UpdateCompleted2.orderStatus = ((Jallavik.Cms.Common.EkEnumeration.OrderStatus)(3));
+            this.UpdateCompleted2.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Completed;
             this.UpdateCompleted2.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind7)));
             // 
             // HandleProcessedEvent
@@ -204,7 +204,7 @@ namespace Jallavik.Workflow.Commerce
             this.UpdateShipped.Name = "UpdateShipped";
             activitybind11.Name = "OrderingSequentialWorkflow";
             activitybind11.Path = "OrderId";
-            this.UpdateShipped.orderStatus = ((Jallavik.Cms.Common.EkEnumeration.OrderStatus)(2));
+            this.UpdateShipped.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Shipped;
             this.UpdateShipped.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind11)));
             // 
             // HandleShippedEvent
@@ -289,7 +289,7 @@ namespace Jallavik.Workflow.Commerce
             this.UpdateCompleted.Name = "UpdateCompleted";
             activitybind16.Name = "OrderingSequentialWorkflow";
             activitybind16.Path = "OrderId";
-            this.UpdateCompleted.orderStatus = ((Jallavik.Cms.Common.EkEnumeration.OrderStatus)(3));
+            this.UpdateCompleted.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Completed;
             this.UpdateCompleted.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind16)));
             // 
             // WaitAction
@@ -304,7 +304,7 @@ namespace Jallavik.Workflow.Commerce
             this.UpdateInprocess.Name = "UpdateInprocess";
             activitybind17.Name = "OrderingSequentialWorkflow";
             activitybind17.Path = "OrderId";
-            this.UpdateInprocess.orderStatus = ((Jallavik.Cms.Common.EkEnumeration.OrderStatus)(1));
+            this.UpdateInprocess.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.InProcess;
             this.UpdateInprocess.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind17)));
             // 
             // Intangible

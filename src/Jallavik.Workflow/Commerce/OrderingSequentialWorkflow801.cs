@@ -223,7 +223,7 @@ namespace Jallavik.Workflow.Commerce {
 			this.UpdateAsFraud.Name = "UpdateAsFraud";
 			activitybind20.Name = "OrderingSequentialWorkflow801";
 			activitybind20.Path = "OrderId";
-			this.UpdateAsFraud.orderStatus = ((Jallavik.Cms.Common.EkEnumeration.OrderStatus)(6));
+			this.UpdateAsFraud.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Fraud;
 			this.UpdateAsFraud.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind20)));
 			// 
 			// HandleFraudEvent
@@ -264,7 +264,7 @@ namespace Jallavik.Workflow.Commerce {
 			this.UpdateCancelled.Name = "UpdateCancelled";
 			activitybind28.Name = "OrderingSequentialWorkflow801";
 			activitybind28.Path = "OrderId";
-			this.UpdateCancelled.orderStatus = ((Jallavik.Cms.Common.EkEnumeration.OrderStatus)(4));
+			this.UpdateCancelled.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Cancelled;
 			this.UpdateCancelled.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind28)));
 			// 
 			// HandleCancelledEvent
@@ -298,7 +298,7 @@ namespace Jallavik.Workflow.Commerce {
 			this.UpdateCompleted2.Name = "UpdateCompleted2";
 			activitybind31.Name = "OrderingSequentialWorkflow801";
 			activitybind31.Path = "OrderId";
-			this.UpdateCompleted2.orderStatus = ((Jallavik.Cms.Common.EkEnumeration.OrderStatus)(3));
+			this.UpdateCompleted2.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Completed;
 			this.UpdateCompleted2.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind31)));
 			// 
 			// HandleProcessedEvent
@@ -339,7 +339,7 @@ namespace Jallavik.Workflow.Commerce {
 			this.UpdateShipped.Name = "UpdateShipped";
 			activitybind25.Name = "OrderingSequentialWorkflow801";
 			activitybind25.Path = "OrderId";
-			this.UpdateShipped.orderStatus = ((Jallavik.Cms.Common.EkEnumeration.OrderStatus)(2));
+			this.UpdateShipped.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Shipped;
 			this.UpdateShipped.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind25)));
 			// 
 			// HandleShippedEvent
@@ -426,7 +426,7 @@ namespace Jallavik.Workflow.Commerce {
 			this.UpdateCompleted.Name = "UpdateCompleted";
 			activitybind18.Name = "OrderingSequentialWorkflow801";
 			activitybind18.Path = "OrderId";
-			this.UpdateCompleted.orderStatus = ((Jallavik.Cms.Common.EkEnumeration.OrderStatus)(3));
+			this.UpdateCompleted.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Completed;
 			this.UpdateCompleted.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind18)));
 			// 
 			// WaitAction
@@ -441,7 +441,7 @@ namespace Jallavik.Workflow.Commerce {
 			this.UpdateInprocess.Name = "UpdateInprocess";
 			activitybind5.Name = "OrderingSequentialWorkflow801";
 			activitybind5.Path = "OrderId";
-			this.UpdateInprocess.orderStatus = ((Jallavik.Cms.Common.EkEnumeration.OrderStatus)(1));
+			this.UpdateInprocess.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.InProcess;
 			this.UpdateInprocess.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind5)));
 			// 
 			// Intangible
