@@ -76,7 +76,7 @@ namespace Jallavik.Workflow.Commerce {
             this.voidOrderActivity2.Name = "voidOrderActivity2";
             activitybind1.Name = "OrderingSequentialWorkflow801";
             activitybind1.Path = "OrderId";
-            this.voidOrderActivity2.SetBinding(Jallavik.Workflow.Activities.Order.VoidOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind1)));
+            this.voidOrderActivity2.SetBinding(Jallavik.Workflow.Activities.Order.VoidOrderActivity.orderIdProperty, activitybind1);
             // 
             // UpdateAsFraud
             // 
@@ -84,14 +84,14 @@ namespace Jallavik.Workflow.Commerce {
             activitybind2.Name = "OrderingSequentialWorkflow801";
             activitybind2.Path = "OrderId";
             this.UpdateAsFraud.orderStatus = Cms.Common.EkEnumeration.OrderStatus.Fraud;
-            this.UpdateAsFraud.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind2)));
+            this.UpdateAsFraud.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind2);
             // 
             // HandleFraudEvent
             // 
             this.HandleFraudEvent.Name = "HandleFraudEvent";
             activitybind3.Name = "OrderingSequentialWorkflow801";
             activitybind3.Path = "OrderId";
-            this.HandleFraudEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderFraudEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind3)));
+            this.HandleFraudEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderFraudEventActivity.OrderIdProperty, activitybind3);
             // 
             // SendCancelledEmail
             // 
@@ -104,20 +104,20 @@ namespace Jallavik.Workflow.Commerce {
             this.SendCancelledEmail.HtmlBody = true;
             this.SendCancelledEmail.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderCancelled;
             this.SendCancelledEmail.Name = "SendCancelledEmail";
-            this.SendCancelledEmail.orderId = ((long)(0));
+            this.SendCancelledEmail.orderId = 0L;
             this.SendCancelledEmail.Port = 25;
             this.SendCancelledEmail.ReplyTo = null;
             this.SendCancelledEmail.SmtpHost = "";
             this.SendCancelledEmail.Subject = null;
             this.SendCancelledEmail.To = "";
-            this.SendCancelledEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind4)));
+            this.SendCancelledEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind4);
             // 
             // voidOrderActivity1
             // 
             this.voidOrderActivity1.Name = "voidOrderActivity1";
             activitybind5.Name = "OrderingSequentialWorkflow801";
             activitybind5.Path = "OrderId";
-            this.voidOrderActivity1.SetBinding(Jallavik.Workflow.Activities.Order.VoidOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind5)));
+            this.voidOrderActivity1.SetBinding(Jallavik.Workflow.Activities.Order.VoidOrderActivity.orderIdProperty, activitybind5);
             // 
             // UpdateCancelled
             // 
@@ -125,14 +125,14 @@ namespace Jallavik.Workflow.Commerce {
             activitybind6.Name = "OrderingSequentialWorkflow801";
             activitybind6.Path = "OrderId";
             this.UpdateCancelled.orderStatus = Cms.Common.EkEnumeration.OrderStatus.Cancelled;
-            this.UpdateCancelled.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind6)));
+            this.UpdateCancelled.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind6);
             // 
             // HandleCancelledEvent
             // 
             this.HandleCancelledEvent.Name = "HandleCancelledEvent";
             activitybind7.Name = "OrderingSequentialWorkflow801";
             activitybind7.Path = "OrderId";
-            this.HandleCancelledEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderCancelledEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind7)));
+            this.HandleCancelledEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderCancelledEventActivity.OrderIdProperty, activitybind7);
             // 
             // SendCompletedEmail2
             // 
@@ -145,13 +145,13 @@ namespace Jallavik.Workflow.Commerce {
             this.SendCompletedEmail2.HtmlBody = true;
             this.SendCompletedEmail2.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderCompleted;
             this.SendCompletedEmail2.Name = "SendCompletedEmail2";
-            this.SendCompletedEmail2.orderId = ((long)(0));
+            this.SendCompletedEmail2.orderId = 0L;
             this.SendCompletedEmail2.Port = 25;
             this.SendCompletedEmail2.ReplyTo = null;
             this.SendCompletedEmail2.SmtpHost = "";
             this.SendCompletedEmail2.Subject = "";
             this.SendCompletedEmail2.To = "";
-            this.SendCompletedEmail2.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind8)));
+            this.SendCompletedEmail2.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind8);
             // 
             // UpdateCompleted2
             // 
@@ -159,14 +159,14 @@ namespace Jallavik.Workflow.Commerce {
             activitybind9.Name = "OrderingSequentialWorkflow801";
             activitybind9.Path = "OrderId";
             this.UpdateCompleted2.orderStatus = Cms.Common.EkEnumeration.OrderStatus.Completed;
-            this.UpdateCompleted2.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind9)));
+            this.UpdateCompleted2.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind9);
             // 
             // HandleProcessedEvent
             // 
             this.HandleProcessedEvent.Name = "HandleProcessedEvent";
             activitybind10.Name = "OrderingSequentialWorkflow801";
             activitybind10.Path = "OrderId";
-            this.HandleProcessedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderProcessedEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind10)));
+            this.HandleProcessedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderProcessedEventActivity.OrderIdProperty, activitybind10);
             // 
             // SendShippedEmail3
             // 
@@ -179,20 +179,20 @@ namespace Jallavik.Workflow.Commerce {
             this.SendShippedEmail3.HtmlBody = true;
             this.SendShippedEmail3.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderShipped;
             this.SendShippedEmail3.Name = "SendShippedEmail3";
-            this.SendShippedEmail3.orderId = ((long)(0));
+            this.SendShippedEmail3.orderId = 0L;
             this.SendShippedEmail3.Port = 25;
             this.SendShippedEmail3.ReplyTo = null;
             this.SendShippedEmail3.SmtpHost = "";
             this.SendShippedEmail3.Subject = "";
             this.SendShippedEmail3.To = "";
-            this.SendShippedEmail3.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind11)));
+            this.SendShippedEmail3.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind11);
             // 
             // CaptureOrder2
             // 
             this.CaptureOrder2.Name = "CaptureOrder2";
             activitybind12.Name = "OrderingSequentialWorkflow801";
             activitybind12.Path = "OrderId";
-            this.CaptureOrder2.SetBinding(Jallavik.Workflow.Activities.Order.CaptureOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind12)));
+            this.CaptureOrder2.SetBinding(Jallavik.Workflow.Activities.Order.CaptureOrderActivity.orderIdProperty, activitybind12);
             // 
             // UpdateShipped
             // 
@@ -200,21 +200,21 @@ namespace Jallavik.Workflow.Commerce {
             activitybind13.Name = "OrderingSequentialWorkflow801";
             activitybind13.Path = "OrderId";
             this.UpdateShipped.orderStatus = Cms.Common.EkEnumeration.OrderStatus.Shipped;
-            this.UpdateShipped.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind13)));
+            this.UpdateShipped.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind13);
             // 
             // HandleShippedEvent
             // 
             this.HandleShippedEvent.Name = "HandleShippedEvent";
             activitybind14.Name = "OrderingSequentialWorkflow801";
             activitybind14.Path = "OrderId";
-            this.HandleShippedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderShippedEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind14)));
+            this.HandleShippedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderShippedEventActivity.OrderIdProperty, activitybind14);
             // 
             // HandleUpdatedEvent
             // 
             this.HandleUpdatedEvent.Name = "HandleUpdatedEvent";
             activitybind15.Name = "OrderingSequentialWorkflow801";
             activitybind15.Path = "OrderId";
-            this.HandleUpdatedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderUpdatedEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind15)));
+            this.HandleUpdatedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderUpdatedEventActivity.OrderIdProperty, activitybind15);
             // 
             // FraudEvent
             // 
@@ -266,20 +266,20 @@ namespace Jallavik.Workflow.Commerce {
             this.SendCompletedEmail.HtmlBody = true;
             this.SendCompletedEmail.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderCompleted;
             this.SendCompletedEmail.Name = "SendCompletedEmail";
-            this.SendCompletedEmail.orderId = ((long)(0));
+            this.SendCompletedEmail.orderId = 0L;
             this.SendCompletedEmail.Port = 25;
             this.SendCompletedEmail.ReplyTo = null;
             this.SendCompletedEmail.SmtpHost = "";
             this.SendCompletedEmail.Subject = "";
             this.SendCompletedEmail.To = "";
-            this.SendCompletedEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind16)));
+            this.SendCompletedEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind16);
             // 
             // CaptureOrder
             // 
             this.CaptureOrder.Name = "CaptureOrder";
             activitybind17.Name = "OrderingSequentialWorkflow801";
             activitybind17.Path = "OrderId";
-            this.CaptureOrder.SetBinding(Jallavik.Workflow.Activities.Order.CaptureOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind17)));
+            this.CaptureOrder.SetBinding(Jallavik.Workflow.Activities.Order.CaptureOrderActivity.orderIdProperty, activitybind17);
             // 
             // UpdateCompleted
             // 
@@ -287,7 +287,7 @@ namespace Jallavik.Workflow.Commerce {
             activitybind18.Name = "OrderingSequentialWorkflow801";
             activitybind18.Path = "OrderId";
             this.UpdateCompleted.orderStatus = Cms.Common.EkEnumeration.OrderStatus.Completed;
-            this.UpdateCompleted.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind18)));
+            this.UpdateCompleted.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind18);
             // 
             // WaitAction
             // 
@@ -302,7 +302,7 @@ namespace Jallavik.Workflow.Commerce {
             activitybind19.Name = "OrderingSequentialWorkflow801";
             activitybind19.Path = "OrderId";
             this.UpdateInprocess.orderStatus = Cms.Common.EkEnumeration.OrderStatus.InProcess;
-            this.UpdateInprocess.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind19)));
+            this.UpdateInprocess.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind19);
             // 
             // Intangible
             // 
@@ -332,8 +332,8 @@ namespace Jallavik.Workflow.Commerce {
             activitybind20.Path = "OrderId";
             activitybind21.Name = "OrderingSequentialWorkflow801";
             activitybind21.Path = "HasTangibleItems";
-            this.CheckTangibleItems.SetBinding(Jallavik.Workflow.Activities.CommerceActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind20)));
-            this.CheckTangibleItems.SetBinding(Jallavik.Workflow.Activities.Order.CheckTangibleItemsActivity.ReturnValueProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind21)));
+            this.CheckTangibleItems.SetBinding(Jallavik.Workflow.Activities.CommerceActivity.orderIdProperty, activitybind20);
+            this.CheckTangibleItems.SetBinding(Jallavik.Workflow.Activities.Order.CheckTangibleItemsActivity.ReturnValueProperty, activitybind21);
             // 
             // SendReceivedEmail
             // 
@@ -346,20 +346,20 @@ namespace Jallavik.Workflow.Commerce {
             this.SendReceivedEmail.HtmlBody = true;
             this.SendReceivedEmail.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderReceived;
             this.SendReceivedEmail.Name = "SendReceivedEmail";
-            this.SendReceivedEmail.orderId = ((long)(0));
+            this.SendReceivedEmail.orderId = 0L;
             this.SendReceivedEmail.Port = 25;
             this.SendReceivedEmail.ReplyTo = null;
             this.SendReceivedEmail.SmtpHost = "";
             this.SendReceivedEmail.Subject = null;
             this.SendReceivedEmail.To = "";
-            this.SendReceivedEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind22)));
+            this.SendReceivedEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind22);
             // 
             // HandleReceivedEvent
             // 
             this.HandleReceivedEvent.Name = "HandleReceivedEvent";
             activitybind23.Name = "OrderingSequentialWorkflow801";
             activitybind23.Path = "OrderId";
-            this.HandleReceivedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderReceivedEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind23)));
+            this.HandleReceivedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderReceivedEventActivity.OrderIdProperty, activitybind23);
             // 
             // OrderingSequentialWorkflow801
             // 
@@ -368,7 +368,7 @@ namespace Jallavik.Workflow.Commerce {
             this.Activities.Add(this.CheckTangibleItems);
             this.Activities.Add(this.TangibleOrIntangible);
             this.Name = "OrderingSequentialWorkflow801";
-            this.OrderId = ((long)(0));
+            this.OrderId = 0L;
             this.RequestInformation = null;
             this.CanModifyActivities = false;
         }

@@ -96,14 +96,14 @@ namespace Jallavik.Workflow.Commerce
             activitybind1.Name = "OrderingSequentialWorkflow";
             activitybind1.Path = "OrderId";
             this.UpdateAsFraud.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Fraud;
-            this.UpdateAsFraud.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind1)));
+            this.UpdateAsFraud.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind1);
             // 
             // HandleFraudEvent
             // 
             this.HandleFraudEvent.Name = "HandleFraudEvent";
             activitybind2.Name = "OrderingSequentialWorkflow";
             activitybind2.Path = "OrderId";
-            this.HandleFraudEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderFraudEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind2)));
+            this.HandleFraudEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderFraudEventActivity.OrderIdProperty, activitybind2);
             // 
             // SendCancelledEmail
             // 
@@ -116,13 +116,13 @@ namespace Jallavik.Workflow.Commerce
             this.SendCancelledEmail.HtmlBody = true;
             this.SendCancelledEmail.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderCancelled;
             this.SendCancelledEmail.Name = "SendCancelledEmail";
-            this.SendCancelledEmail.orderId = ((long)(0));
+            this.SendCancelledEmail.orderId = 0L;
             this.SendCancelledEmail.Port = 25;
             this.SendCancelledEmail.ReplyTo = null;
             this.SendCancelledEmail.SmtpHost = "";
             this.SendCancelledEmail.Subject = null;
             this.SendCancelledEmail.To = "";
-            this.SendCancelledEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind3)));
+            this.SendCancelledEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind3);
             // 
             // UpdateCancelled
             // 
@@ -130,14 +130,14 @@ namespace Jallavik.Workflow.Commerce
             activitybind4.Name = "OrderingSequentialWorkflow";
             activitybind4.Path = "OrderId";
             this.UpdateCancelled.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Cancelled;
-            this.UpdateCancelled.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind4)));
+            this.UpdateCancelled.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind4);
             // 
             // HandleCancelledEvent
             // 
             this.HandleCancelledEvent.Name = "HandleCancelledEvent";
             activitybind5.Name = "OrderingSequentialWorkflow";
             activitybind5.Path = "OrderId";
-            this.HandleCancelledEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderCancelledEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind5)));
+            this.HandleCancelledEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderCancelledEventActivity.OrderIdProperty, activitybind5);
             // 
             // SendCompletedEmail2
             // 
@@ -150,13 +150,13 @@ namespace Jallavik.Workflow.Commerce
             this.SendCompletedEmail2.HtmlBody = true;
             this.SendCompletedEmail2.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderCompleted;
             this.SendCompletedEmail2.Name = "SendCompletedEmail2";
-            this.SendCompletedEmail2.orderId = ((long)(0));
+            this.SendCompletedEmail2.orderId = 0L;
             this.SendCompletedEmail2.Port = 25;
             this.SendCompletedEmail2.ReplyTo = null;
             this.SendCompletedEmail2.SmtpHost = "";
             this.SendCompletedEmail2.Subject = "";
             this.SendCompletedEmail2.To = "";
-            this.SendCompletedEmail2.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind6)));
+            this.SendCompletedEmail2.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind6);
             // 
             // UpdateCompleted2
             // 
@@ -164,14 +164,14 @@ namespace Jallavik.Workflow.Commerce
             activitybind7.Name = "OrderingSequentialWorkflow";
             activitybind7.Path = "OrderId";
             this.UpdateCompleted2.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Completed;
-            this.UpdateCompleted2.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind7)));
+            this.UpdateCompleted2.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind7);
             // 
             // HandleProcessedEvent
             // 
             this.HandleProcessedEvent.Name = "HandleProcessedEvent";
             activitybind8.Name = "OrderingSequentialWorkflow";
             activitybind8.Path = "OrderId";
-            this.HandleProcessedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderProcessedEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind8)));
+            this.HandleProcessedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderProcessedEventActivity.OrderIdProperty, activitybind8);
             // 
             // SendShippedEmail3
             // 
@@ -184,20 +184,20 @@ namespace Jallavik.Workflow.Commerce
             this.SendShippedEmail3.HtmlBody = true;
             this.SendShippedEmail3.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderShipped;
             this.SendShippedEmail3.Name = "SendShippedEmail3";
-            this.SendShippedEmail3.orderId = ((long)(0));
+            this.SendShippedEmail3.orderId = 0L;
             this.SendShippedEmail3.Port = 25;
             this.SendShippedEmail3.ReplyTo = null;
             this.SendShippedEmail3.SmtpHost = "";
             this.SendShippedEmail3.Subject = "";
             this.SendShippedEmail3.To = "";
-            this.SendShippedEmail3.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind9)));
+            this.SendShippedEmail3.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind9);
             // 
             // CaptureOrder2
             // 
             this.CaptureOrder2.Name = "CaptureOrder2";
             activitybind10.Name = "OrderingSequentialWorkflow";
             activitybind10.Path = "OrderId";
-            this.CaptureOrder2.SetBinding(Jallavik.Workflow.Activities.Order.CaptureOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind10)));
+            this.CaptureOrder2.SetBinding(Jallavik.Workflow.Activities.Order.CaptureOrderActivity.orderIdProperty, activitybind10);
             // 
             // UpdateShipped
             // 
@@ -205,21 +205,21 @@ namespace Jallavik.Workflow.Commerce
             activitybind11.Name = "OrderingSequentialWorkflow";
             activitybind11.Path = "OrderId";
             this.UpdateShipped.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Shipped;
-            this.UpdateShipped.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind11)));
+            this.UpdateShipped.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind11);
             // 
             // HandleShippedEvent
             // 
             this.HandleShippedEvent.Name = "HandleShippedEvent";
             activitybind12.Name = "OrderingSequentialWorkflow";
             activitybind12.Path = "OrderId";
-            this.HandleShippedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderShippedEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind12)));
+            this.HandleShippedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderShippedEventActivity.OrderIdProperty, activitybind12);
             // 
             // HandleUpdatedEvent
             // 
             this.HandleUpdatedEvent.Name = "HandleUpdatedEvent";
             activitybind13.Name = "OrderingSequentialWorkflow";
             activitybind13.Path = "OrderId";
-            this.HandleUpdatedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderUpdatedEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind13)));
+            this.HandleUpdatedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderUpdatedEventActivity.OrderIdProperty, activitybind13);
             // 
             // FraudEvent
             // 
@@ -269,20 +269,20 @@ namespace Jallavik.Workflow.Commerce
             this.SendCompletedEmail.HtmlBody = true;
             this.SendCompletedEmail.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderCompleted;
             this.SendCompletedEmail.Name = "SendCompletedEmail";
-            this.SendCompletedEmail.orderId = ((long)(0));
+            this.SendCompletedEmail.orderId = 0L;
             this.SendCompletedEmail.Port = 25;
             this.SendCompletedEmail.ReplyTo = null;
             this.SendCompletedEmail.SmtpHost = "";
             this.SendCompletedEmail.Subject = "";
             this.SendCompletedEmail.To = "";
-            this.SendCompletedEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind14)));
+            this.SendCompletedEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind14);
             // 
             // CaptureOrder
             // 
             this.CaptureOrder.Name = "CaptureOrder";
             activitybind15.Name = "OrderingSequentialWorkflow";
             activitybind15.Path = "OrderId";
-            this.CaptureOrder.SetBinding(Jallavik.Workflow.Activities.Order.CaptureOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind15)));
+            this.CaptureOrder.SetBinding(Jallavik.Workflow.Activities.Order.CaptureOrderActivity.orderIdProperty, activitybind15);
             // 
             // UpdateCompleted
             // 
@@ -290,7 +290,7 @@ namespace Jallavik.Workflow.Commerce
             activitybind16.Name = "OrderingSequentialWorkflow";
             activitybind16.Path = "OrderId";
             this.UpdateCompleted.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Completed;
-            this.UpdateCompleted.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind16)));
+            this.UpdateCompleted.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind16);
             // 
             // WaitAction
             // 
@@ -305,7 +305,7 @@ namespace Jallavik.Workflow.Commerce
             activitybind17.Name = "OrderingSequentialWorkflow";
             activitybind17.Path = "OrderId";
             this.UpdateInprocess.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.InProcess;
-            this.UpdateInprocess.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind17)));
+            this.UpdateInprocess.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind17);
             // 
             // Intangible
             // 
@@ -335,8 +335,8 @@ namespace Jallavik.Workflow.Commerce
             activitybind18.Path = "OrderId";
             activitybind19.Name = "OrderingSequentialWorkflow";
             activitybind19.Path = "HasTangibleItems";
-            this.CheckTangibleItems.SetBinding(Jallavik.Workflow.Activities.CommerceActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind18)));
-            this.CheckTangibleItems.SetBinding(Jallavik.Workflow.Activities.Order.CheckTangibleItemsActivity.ReturnValueProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind19)));
+            this.CheckTangibleItems.SetBinding(Jallavik.Workflow.Activities.CommerceActivity.orderIdProperty, activitybind18);
+            this.CheckTangibleItems.SetBinding(Jallavik.Workflow.Activities.Order.CheckTangibleItemsActivity.ReturnValueProperty, activitybind19);
             // 
             // SendReceivedEmail
             // 
@@ -349,20 +349,20 @@ namespace Jallavik.Workflow.Commerce
             this.SendReceivedEmail.HtmlBody = true;
             this.SendReceivedEmail.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderReceived;
             this.SendReceivedEmail.Name = "SendReceivedEmail";
-            this.SendReceivedEmail.orderId = ((long)(0));
+            this.SendReceivedEmail.orderId = 0L;
             this.SendReceivedEmail.Port = 25;
             this.SendReceivedEmail.ReplyTo = null;
             this.SendReceivedEmail.SmtpHost = "";
             this.SendReceivedEmail.Subject = null;
             this.SendReceivedEmail.To = "";
-            this.SendReceivedEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind20)));
+            this.SendReceivedEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind20);
             // 
             // HandleReceivedEvent
             // 
             this.HandleReceivedEvent.Name = "HandleReceivedEvent";
             activitybind21.Name = "OrderingSequentialWorkflow";
             activitybind21.Path = "OrderId";
-            this.HandleReceivedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderReceivedEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind21)));
+            this.HandleReceivedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderReceivedEventActivity.OrderIdProperty, activitybind21);
             // 
             // OrderingSequentialWorkflow
             // 
@@ -371,7 +371,7 @@ namespace Jallavik.Workflow.Commerce
             this.Activities.Add(this.CheckTangibleItems);
             this.Activities.Add(this.TangibleOrIntangible);
             this.Name = "OrderingSequentialWorkflow";
-            this.OrderId = ((long)(0));
+            this.OrderId = 0L;
             this.RequestInformation = null;
             this.CanModifyActivities = false;
 

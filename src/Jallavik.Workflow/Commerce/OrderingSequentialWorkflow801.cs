@@ -216,7 +216,7 @@ namespace Jallavik.Workflow.Commerce {
 			this.voidOrderActivity2.Name = "voidOrderActivity2";
 			activitybind19.Name = "OrderingSequentialWorkflow801";
 			activitybind19.Path = "OrderId";
-			this.voidOrderActivity2.SetBinding(Jallavik.Workflow.Activities.Order.VoidOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind19)));
+			this.voidOrderActivity2.SetBinding(Jallavik.Workflow.Activities.Order.VoidOrderActivity.orderIdProperty, activitybind19);
 			// 
 			// UpdateAsFraud
 			// 
@@ -224,14 +224,14 @@ namespace Jallavik.Workflow.Commerce {
 			activitybind20.Name = "OrderingSequentialWorkflow801";
 			activitybind20.Path = "OrderId";
 			this.UpdateAsFraud.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Fraud;
-			this.UpdateAsFraud.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind20)));
+			this.UpdateAsFraud.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind20);
 			// 
 			// HandleFraudEvent
 			// 
 			this.HandleFraudEvent.Name = "HandleFraudEvent";
 			activitybind35.Name = "OrderingSequentialWorkflow801";
 			activitybind35.Path = "OrderId";
-			this.HandleFraudEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderFraudEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind35)));
+			this.HandleFraudEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderFraudEventActivity.OrderIdProperty, activitybind35);
 			// 
 			// SendCancelledEmail
 			// 
@@ -244,10 +244,10 @@ namespace Jallavik.Workflow.Commerce {
 			this.SendCancelledEmail.HtmlBody = true;
 			this.SendCancelledEmail.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderCancelled;
 			this.SendCancelledEmail.Name = "SendCancelledEmail";
-			this.SendCancelledEmail.orderId = ((long)(0));
+			this.SendCancelledEmail.orderId = 0L;
 			this.SendCancelledEmail.Port = 25;
 			this.SendCancelledEmail.ReplyTo = null;
-			this.SendCancelledEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind33)));
+			this.SendCancelledEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind33);
 			this.SendCancelledEmail.SmtpHost = "";
 			this.SendCancelledEmail.Subject = null;
 			this.SendCancelledEmail.To = "";
@@ -257,7 +257,7 @@ namespace Jallavik.Workflow.Commerce {
 			this.voidOrderActivity1.Name = "voidOrderActivity1";
 			activitybind27.Name = "OrderingSequentialWorkflow801";
 			activitybind27.Path = "OrderId";
-			this.voidOrderActivity1.SetBinding(Jallavik.Workflow.Activities.Order.VoidOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind27)));
+			this.voidOrderActivity1.SetBinding(Jallavik.Workflow.Activities.Order.VoidOrderActivity.orderIdProperty, activitybind27);
 			// 
 			// UpdateCancelled
 			// 
@@ -265,14 +265,14 @@ namespace Jallavik.Workflow.Commerce {
 			activitybind28.Name = "OrderingSequentialWorkflow801";
 			activitybind28.Path = "OrderId";
 			this.UpdateCancelled.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Cancelled;
-			this.UpdateCancelled.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind28)));
+			this.UpdateCancelled.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind28);
 			// 
 			// HandleCancelledEvent
 			// 
 			this.HandleCancelledEvent.Name = "HandleCancelledEvent";
 			activitybind34.Name = "OrderingSequentialWorkflow801";
 			activitybind34.Path = "OrderId";
-			this.HandleCancelledEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderCancelledEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind34)));
+			this.HandleCancelledEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderCancelledEventActivity.OrderIdProperty, activitybind34);
 			// 
 			// SendCompletedEmail2
 			// 
@@ -285,10 +285,10 @@ namespace Jallavik.Workflow.Commerce {
 			this.SendCompletedEmail2.HtmlBody = true;
 			this.SendCompletedEmail2.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderCompleted;
 			this.SendCompletedEmail2.Name = "SendCompletedEmail2";
-			this.SendCompletedEmail2.orderId = ((long)(0));
+			this.SendCompletedEmail2.orderId = 0L;
 			this.SendCompletedEmail2.Port = 25;
 			this.SendCompletedEmail2.ReplyTo = null;
-			this.SendCompletedEmail2.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind30)));
+			this.SendCompletedEmail2.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind30);
 			this.SendCompletedEmail2.SmtpHost = "";
 			this.SendCompletedEmail2.Subject = "";
 			this.SendCompletedEmail2.To = "";
@@ -299,14 +299,14 @@ namespace Jallavik.Workflow.Commerce {
 			activitybind31.Name = "OrderingSequentialWorkflow801";
 			activitybind31.Path = "OrderId";
 			this.UpdateCompleted2.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Completed;
-			this.UpdateCompleted2.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind31)));
+			this.UpdateCompleted2.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind31);
 			// 
 			// HandleProcessedEvent
 			// 
 			this.HandleProcessedEvent.Name = "HandleProcessedEvent";
 			activitybind32.Name = "OrderingSequentialWorkflow801";
 			activitybind32.Path = "OrderId";
-			this.HandleProcessedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderProcessedEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind32)));
+			this.HandleProcessedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderProcessedEventActivity.OrderIdProperty, activitybind32);
 			// 
 			// SendShippedEmail3
 			// 
@@ -319,10 +319,10 @@ namespace Jallavik.Workflow.Commerce {
 			this.SendShippedEmail3.HtmlBody = true;
 			this.SendShippedEmail3.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderShipped;
 			this.SendShippedEmail3.Name = "SendShippedEmail3";
-			this.SendShippedEmail3.orderId = ((long)(0));
+			this.SendShippedEmail3.orderId = 0L;
 			this.SendShippedEmail3.Port = 25;
 			this.SendShippedEmail3.ReplyTo = null;
-			this.SendShippedEmail3.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind29)));
+			this.SendShippedEmail3.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind29);
 			this.SendShippedEmail3.SmtpHost = "";
 			this.SendShippedEmail3.Subject = "";
 			this.SendShippedEmail3.To = "";
@@ -332,7 +332,7 @@ namespace Jallavik.Workflow.Commerce {
 			this.CaptureOrder2.Name = "CaptureOrder2";
 			activitybind24.Name = "OrderingSequentialWorkflow801";
 			activitybind24.Path = "OrderId";
-			this.CaptureOrder2.SetBinding(Jallavik.Workflow.Activities.Order.CaptureOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind24)));
+			this.CaptureOrder2.SetBinding(Jallavik.Workflow.Activities.Order.CaptureOrderActivity.orderIdProperty, activitybind24);
 			// 
 			// UpdateShipped
 			// 
@@ -340,21 +340,21 @@ namespace Jallavik.Workflow.Commerce {
 			activitybind25.Name = "OrderingSequentialWorkflow801";
 			activitybind25.Path = "OrderId";
 			this.UpdateShipped.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Shipped;
-			this.UpdateShipped.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind25)));
+			this.UpdateShipped.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind25);
 			// 
 			// HandleShippedEvent
 			// 
 			this.HandleShippedEvent.Name = "HandleShippedEvent";
 			activitybind26.Name = "OrderingSequentialWorkflow801";
 			activitybind26.Path = "OrderId";
-			this.HandleShippedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderShippedEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind26)));
+			this.HandleShippedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderShippedEventActivity.OrderIdProperty, activitybind26);
 			// 
 			// HandleUpdatedEvent
 			// 
 			this.HandleUpdatedEvent.Name = "HandleUpdatedEvent";
 			activitybind23.Name = "OrderingSequentialWorkflow801";
 			activitybind23.Path = "OrderId";
-			this.HandleUpdatedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderUpdatedEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind23)));
+			this.HandleUpdatedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderUpdatedEventActivity.OrderIdProperty, activitybind23);
 			// 
 			// FraudEvent
 			// 
@@ -406,10 +406,10 @@ namespace Jallavik.Workflow.Commerce {
 			this.SendCompletedEmail.HtmlBody = true;
 			this.SendCompletedEmail.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderCompleted;
 			this.SendCompletedEmail.Name = "SendCompletedEmail";
-			this.SendCompletedEmail.orderId = ((long)(0));
+			this.SendCompletedEmail.orderId = 0L;
 			this.SendCompletedEmail.Port = 25;
 			this.SendCompletedEmail.ReplyTo = null;
-			this.SendCompletedEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind21)));
+			this.SendCompletedEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind21);
 			this.SendCompletedEmail.SmtpHost = "";
 			this.SendCompletedEmail.Subject = "";
 			this.SendCompletedEmail.To = "";
@@ -419,7 +419,7 @@ namespace Jallavik.Workflow.Commerce {
 			this.CaptureOrder.Name = "CaptureOrder";
 			activitybind22.Name = "OrderingSequentialWorkflow801";
 			activitybind22.Path = "OrderId";
-			this.CaptureOrder.SetBinding(Jallavik.Workflow.Activities.Order.CaptureOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind22)));
+			this.CaptureOrder.SetBinding(Jallavik.Workflow.Activities.Order.CaptureOrderActivity.orderIdProperty, activitybind22);
 			// 
 			// UpdateCompleted
 			// 
@@ -427,7 +427,7 @@ namespace Jallavik.Workflow.Commerce {
 			activitybind18.Name = "OrderingSequentialWorkflow801";
 			activitybind18.Path = "OrderId";
 			this.UpdateCompleted.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.Completed;
-			this.UpdateCompleted.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind18)));
+			this.UpdateCompleted.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind18);
 			// 
 			// WaitAction
 			// 
@@ -442,7 +442,7 @@ namespace Jallavik.Workflow.Commerce {
 			activitybind5.Name = "OrderingSequentialWorkflow801";
 			activitybind5.Path = "OrderId";
 			this.UpdateInprocess.orderStatus = Jallavik.Cms.Common.EkEnumeration.OrderStatus.InProcess;
-			this.UpdateInprocess.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind5)));
+			this.UpdateInprocess.SetBinding(Jallavik.Workflow.Activities.Order.UpdateOrderActivity.orderIdProperty, activitybind5);
 			// 
 			// Intangible
 			// 
@@ -472,8 +472,8 @@ namespace Jallavik.Workflow.Commerce {
 			activitybind36.Path = "OrderId";
 			activitybind38.Name = "OrderingSequentialWorkflow801";
 			activitybind38.Path = "HasTangibleItems";
-			this.CheckTangibleItems.SetBinding(Jallavik.Workflow.Activities.CommerceActivity.orderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind36)));
-			this.CheckTangibleItems.SetBinding(Jallavik.Workflow.Activities.Order.CheckTangibleItemsActivity.ReturnValueProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind38)));
+			this.CheckTangibleItems.SetBinding(Jallavik.Workflow.Activities.CommerceActivity.orderIdProperty, activitybind36);
+			this.CheckTangibleItems.SetBinding(Jallavik.Workflow.Activities.Order.CheckTangibleItemsActivity.ReturnValueProperty, activitybind38);
 			// 
 			// SendReceivedEmail
 			// 
@@ -486,10 +486,10 @@ namespace Jallavik.Workflow.Commerce {
 			this.SendReceivedEmail.HtmlBody = true;
 			this.SendReceivedEmail.MessageType = Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailMessageType.OrderReceived;
 			this.SendReceivedEmail.Name = "SendReceivedEmail";
-			this.SendReceivedEmail.orderId = ((long)(0));
+			this.SendReceivedEmail.orderId = 0L;
 			this.SendReceivedEmail.Port = 25;
 			this.SendReceivedEmail.ReplyTo = null;
-			this.SendReceivedEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind37)));
+			this.SendReceivedEmail.SetBinding(Jallavik.Workflow.Activities.Email.AdvancedEmailActivity.EmailArgsProperty, activitybind37);
 			this.SendReceivedEmail.SmtpHost = "";
 			this.SendReceivedEmail.Subject = null;
 			this.SendReceivedEmail.To = "";
@@ -499,7 +499,7 @@ namespace Jallavik.Workflow.Commerce {
 			this.HandleReceivedEvent.Name = "HandleReceivedEvent";
 			activitybind1.Name = "OrderingSequentialWorkflow801";
 			activitybind1.Path = "OrderId";
-			this.HandleReceivedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderReceivedEventActivity.OrderIdProperty, ((System.Workflow.ComponentModel.ActivityBind)(activitybind1)));
+			this.HandleReceivedEvent.SetBinding(Jallavik.Workflow.Activities.Order.OrderReceivedEventActivity.OrderIdProperty, activitybind1);
 			// 
 			// OrderingSequentialWorkflow801
 			// 
@@ -508,7 +508,7 @@ namespace Jallavik.Workflow.Commerce {
 			this.Activities.Add(this.CheckTangibleItems);
 			this.Activities.Add(this.TangibleOrIntangible);
 			this.Name = "OrderingSequentialWorkflow801";
-			this.OrderId = ((long)(0));
+			this.OrderId = 0L;
 			this.RequestInformation = null;
 			this.CanModifyActivities = false;
 		}
