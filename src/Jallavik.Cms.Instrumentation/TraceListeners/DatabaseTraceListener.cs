@@ -72,7 +72,7 @@ namespace Jallavik.Cms.Instrumentation.TraceListeners {
 
                 // The procedure names are fixed fields, so this check always passes unless the
                 // fields change.
-                if(true == ValidateParameters(logEntry)) {
+                if(ValidateParameters(logEntry)) {
                     ExecuteStoredProcedure(logEntry);
                 }
             }
@@ -104,8 +104,6 @@ namespace Jallavik.Cms.Instrumentation.TraceListeners {
         //
 
         private bool ValidateParameters(LogEntry logEntry) {
-            bool hasValidParameters = true;
-
             if(null == writeLogStoredProcName || writeLogStoredProcName.Length == 0) {
                 return false;
             }
@@ -114,7 +112,7 @@ namespace Jallavik.Cms.Instrumentation.TraceListeners {
                 return false;
             }
 
-            return hasValidParameters;
+            return true;
         }
 
         /// <summary>
@@ -131,7 +129,7 @@ namespace Jallavik.Cms.Instrumentation.TraceListeners {
                         using(DbCommand cmd = connection.CreateCommand()) {
                             try {
                                 
-                                long logID = Convert.ToInt64(ExecuteWriteLogStoredProcedure(logEntry, cmd, transaction));
+                                long logID = ExecuteWriteLogStoredProcedure(logEntry, cmd, transaction);
                                 ExecuteAddCategoryStoredProcedure(logEntry, logID, cmd, transaction);
                                 
                                 transaction.Commit();
@@ -199,9 +197,7 @@ namespace Jallavik.Cms.Instrumentation.TraceListeners {
 
             cmd.ExecuteNonQuery();
 
-            long logId = Convert.ToInt64(cmd.Parameters[cmd.Parameters.Count-1].Value, CultureInfo.InvariantCulture);
-
-            return logId;
+            return Convert.ToInt64(cmd.Parameters[cmd.Parameters.Count-1].Value, CultureInfo.InvariantCulture);
         }
 
         /// <summary>

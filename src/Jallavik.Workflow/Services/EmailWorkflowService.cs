@@ -51,7 +51,7 @@ namespace Jallavik.Workflow.Services
             try
             {
                 // Other message types fall through to default and send nothing.
-                switch (_emailWorkItem.MessageType.ToString().ToLower())
+                switch (_emailWorkItem.MessageType.ToLower())
                 {
                     case "orderreceived":
                     case "ordercancelled":
@@ -59,7 +59,7 @@ namespace Jallavik.Workflow.Services
                     case "ordercompleted":
                     {
                         // Enum.Parse ignores case here, as the switch does.
-                        EmailMessageData emailMsg = orderManager.GetOrderMessage((EkEnumeration.EmailMessageTypes)Enum.Parse(typeof(EkEnumeration.EmailMessageTypes), Convert.ToString(_emailWorkItem.MessageType), true), Convert.ToInt64(_emailWorkItem.WorkItem));
+                        EmailMessageData emailMsg = orderManager.GetOrderMessage((EkEnumeration.EmailMessageTypes)Enum.Parse(typeof(EkEnumeration.EmailMessageTypes), _emailWorkItem.MessageType, true), Convert.ToInt64(_emailWorkItem.WorkItem));
 
                         using SmtpClient emailClient = new SmtpClient();
 
@@ -107,7 +107,7 @@ namespace Jallavik.Workflow.Services
                             message.ReplyTo = new MailAddress(_emailWorkItem.ReplyTo);
                         }
 
-                        message.Body = emailMsg.Text; ;
+                        message.Body = emailMsg.Text;
                         message.IsBodyHtml = _emailWorkItem.IsBodyHtml;
 
                         // Throws if ek_SMTPServer or ek_SMTPUser is missing; the failure is logged
@@ -125,7 +125,7 @@ namespace Jallavik.Workflow.Services
                         emailClient.EnableSsl = _requestInformation.SMTPEnableSsl;
                                                 
                         emailClient.Send(message);
-                        LogMessage(orderData, "" + _emailWorkItem.MessageType.ToString() + " email sent to " + orderData.Customer.EmailAddress + "");
+                        LogMessage(orderData, _emailWorkItem.MessageType + " email sent to " + orderData.Customer.EmailAddress);
                         break;
                     }
                     default:
@@ -152,8 +152,7 @@ namespace Jallavik.Workflow.Services
             dictionary.Add("IPAddress", orderData.ClientIP);
             dictionary.Add("OrderId", orderData.Id);
             // All entries go to the CommerceOrder log with user, client IP and order id.
-            string log = "CommerceOrder";
-            Jallavik.Cms.Instrumentation.Log.WriteMessage(message, log, dictionary);
+            Jallavik.Cms.Instrumentation.Log.WriteMessage(message, "CommerceOrder", dictionary);
         }
     }
 }

@@ -492,9 +492,7 @@ namespace Jallavik.Workflow.Services
             }
             extendedProperties.Add("OrderId", orderid);
 
-            string categoryStr = "CommerceOrder";
-
-            EkInstrumentation.Log.WriteMessage(message, categoryStr, extendedProperties);
+            EkInstrumentation.Log.WriteMessage(message, "CommerceOrder", extendedProperties);
         }
 
         #endregion

@@ -46,7 +46,7 @@ namespace Jallavik.Cms.Search.Contracts.Solr.Coordination
     {
         public CrawlCoordinationParameters()
 	    {
-            ConnectionString = string.Empty; ;
+            ConnectionString = string.Empty;
             BasePath = string.Empty;
             HostName =  string.Empty;
             ZookeeperClientTimeout = new TimeSpan(0, 0, 0, 0, 300000);
