@@ -148,20 +148,20 @@ namespace Jallavik.Cms.Instrumentation {
 
         #region Method Instrumentation
         public static void WriteStartMethod() {
-            string sMethodProtype = string.Empty;
+            string sMethodPrototype = string.Empty;
 
             // Timing runs only at Verbose, so the stack-trace walk is not paid at lower levels.
             if(logInstance.setLogLevel.Level >= TraceLevel.Verbose) {
-                sMethodProtype = logInstance.GetCallingMethodInfo();
+                sMethodPrototype = logInstance.GetCallingMethodInfo();
                 // The dictionary is shared by all threads and Dictionary is not safe for
                 // concurrent writes, so adds and lookups must stay under this lock.
                 lock(objToLockThread) {
                     if(logInstance.threadSafeMethodStacks.ContainsKey(Thread.CurrentThread.ManagedThreadId)) {
-                        logInstance.threadSafeMethodStacks[Thread.CurrentThread.ManagedThreadId].Push(new StackTimerInfo(sMethodProtype));
+                        logInstance.threadSafeMethodStacks[Thread.CurrentThread.ManagedThreadId].Push(new StackTimerInfo(sMethodPrototype));
                     }
                     else {
                         Stack<StackTimerInfo> tempTimerInfo = new Stack<StackTimerInfo>();
-                        tempTimerInfo.Push(new StackTimerInfo(sMethodProtype));
+                        tempTimerInfo.Push(new StackTimerInfo(sMethodPrototype));
 
                         logInstance.threadSafeMethodStacks.Add(Thread.CurrentThread.ManagedThreadId, tempTimerInfo);
                         // Removed entries are re-added on the next start, so a thread id never
@@ -169,13 +169,13 @@ namespace Jallavik.Cms.Instrumentation {
                         tempTimerInfo = null;
                     }
                 }
-                logInstance.BaseWrite(logInstance.BuildLogEntry(String.Format("Enter Method: {0}", sMethodProtype), LogLevel.Verbose, new string[] { "Tracing" }));
+                logInstance.BaseWrite(logInstance.BuildLogEntry(String.Format("Enter Method: {0}", sMethodPrototype), LogLevel.Verbose, new string[] { "Tracing" }));
             }
         }
         public static void WriteEndMethod() {
             if(logInstance.setLogLevel.Level >= TraceLevel.Verbose) {
                 string sTimeInfo = String.Empty;
-                string sMethodProtype = logInstance.GetCallingMethodInfo();
+                string sMethodPrototype = logInstance.GetCallingMethodInfo();
 
                 // The check runs under the same lock as the adds and removes of other threads.
                 lock(objToLockThread) {
@@ -185,11 +185,11 @@ namespace Jallavik.Cms.Instrumentation {
                         // Only the top frame is compared (case-insensitive); an unmatched end
                         // leaves the stack as is, so one missed end makes later ends for outer
                         // methods report a mismatch.
-                        if(tempStackInfo.MethodPrototype.ToLower() == sMethodProtype.ToLower() && tempStackInfo.ThreadId == Thread.CurrentThread.ManagedThreadId) {
+                        if(tempStackInfo.MethodPrototype.ToLower() == sMethodPrototype.ToLower() && tempStackInfo.ThreadId == Thread.CurrentThread.ManagedThreadId) {
                             // Hours do not roll into days, so a call over 24 hours reports only
                             // the remainder.
                             sTimeInfo = String.Format("Exit Method: {0} - Elapsed time (h:m:s:ms): {1}:{2}:{3}:{4}",
-                                        sMethodProtype,
+                                        sMethodPrototype,
                                         tempStackInfo.ElapsedTime.Hours,
                                         tempStackInfo.ElapsedTime.Minutes,
                                         tempStackInfo.ElapsedTime.Seconds,
@@ -202,11 +202,11 @@ namespace Jallavik.Cms.Instrumentation {
                             }
                         }
                         else {
-                            sTimeInfo = String.Format("Exit Method: {0} - no timer info available method stack missing exit or enter", sMethodProtype);
+                            sTimeInfo = String.Format("Exit Method: {0} - no timer info available method stack missing exit or enter", sMethodPrototype);
                         }
                     }
                     else {
-                        sTimeInfo = String.Format("Exit Method: {0} - no timer info available method stack empty", sMethodProtype);
+                        sTimeInfo = String.Format("Exit Method: {0} - no timer info available method stack empty", sMethodPrototype);
                     }
                 }
                 logInstance.BaseWrite(logInstance.BuildLogEntry(sTimeInfo, LogLevel.Verbose, new string[] { "Tracing" }));
@@ -288,13 +288,13 @@ namespace Jallavik.Cms.Instrumentation {
                     methodLogEntry.Append(mi.Name);
                     methodLogEntry.Append("(");
                     int iCount = 1;
-                    foreach(ParameterInfo ParameterInfo in parameterCollection) {
+                    foreach(ParameterInfo parameterInfo in parameterCollection) {
                         // A by-ref parameter that is not out is a ref parameter.
-                        methodLogEntry.Append((ParameterInfo.ParameterType.IsByRef && !ParameterInfo.IsOut ? "ref " : ""));
-                        methodLogEntry.Append((ParameterInfo.IsOut ? "out " : ""));
-                        methodLogEntry.Append(ParameterInfo.ParameterType.Name);
+                        methodLogEntry.Append((parameterInfo.ParameterType.IsByRef && !parameterInfo.IsOut ? "ref " : ""));
+                        methodLogEntry.Append((parameterInfo.IsOut ? "out " : ""));
+                        methodLogEntry.Append(parameterInfo.ParameterType.Name);
                         methodLogEntry.Append(" ");
-                        methodLogEntry.Append(ParameterInfo.Name);
+                        methodLogEntry.Append(parameterInfo.Name);
                         if(parameterCollection.Length > iCount) {
                             methodLogEntry.Append(", ");
                         }
@@ -397,9 +397,9 @@ namespace Jallavik.Cms.Instrumentation {
         private string sPrototype;
         private int nThreadID;
 
-        internal StackTimerInfo(String MethodPrototype) {
+        internal StackTimerInfo(String methodPrototype) {
             dtStartTime = DateTime.Now;
-            sPrototype = MethodPrototype;
+            sPrototype = methodPrototype;
             nThreadID = Thread.CurrentThread.ManagedThreadId;
         }
 

@@ -50,7 +50,7 @@ namespace Jallavik.Workflow.Runtime
         /// Default service name checked by DTCRunning; replaced when the jallavikCommerce section
         /// supplies DTCServiceName.
         /// </summary>
-        private static string _commerceservicekey = "Distributed Transaction Coordinator";
+        private static string _dtcServiceName = "Distributed Transaction Coordinator";
 
         /// <summary>
         /// Static constructor.
@@ -127,7 +127,7 @@ namespace Jallavik.Workflow.Runtime
                 // null collection.
                 if (null != ekcommercesection["DTCServiceName"])
                 {
-                    _commerceservicekey = ekcommercesection["DTCServiceName"];
+                    _dtcServiceName = ekcommercesection["DTCServiceName"];
                 }
             }
         }
@@ -269,49 +269,49 @@ namespace Jallavik.Workflow.Runtime
             Assembly workflowAssembly = instance.GetWorkflowDefinition().GetType().Assembly;
 
             ExternalDataExchangeService externalDataExchangeService = Runtime.GetService<ExternalDataExchangeService>();
-            Type customService = workflowAssembly.GetType(typeof(OrderWorkflowService).FullName);
+            Type customServiceType = workflowAssembly.GetType(typeof(OrderWorkflowService).FullName);
 
             //If not found in assembly, search referenced assemblies
-            if (customService == null)
+            if (customServiceType == null)
             {
                 // Only referenced assemblies with "Jallavik.Workflow" in their name are searched;
                 // the first one that has the type wins.
-                IEnumerable<AssemblyName> referencingAssemblies = workflowAssembly.GetReferencedAssemblies().Where(p => p.Name.Contains("Jallavik.Workflow"));
-                foreach (AssemblyName referenceAssembly in referencingAssemblies)
+                IEnumerable<AssemblyName> referencedAssemblies = workflowAssembly.GetReferencedAssemblies().Where(p => p.Name.Contains("Jallavik.Workflow"));
+                foreach (AssemblyName referenceAssembly in referencedAssemblies)
                 {
-                    customService = Assembly.Load(referenceAssembly).GetType(typeof(OrderWorkflowService).FullName);
-                    if (customService != null)
+                    customServiceType = Assembly.Load(referenceAssembly).GetType(typeof(OrderWorkflowService).FullName);
+                    if (customServiceType != null)
                     {
                         break;
                     }
                 }
             }
 
-            object _customService = externalDataExchangeService.GetService(customService);
-            if (_customService == null)
+            object customService = externalDataExchangeService.GetService(customServiceType);
+            if (customService == null)
             {
                 // Created and registered on first use so that later events reuse the same service
                 // instance.
-                _customService = Activator.CreateInstance(customService);
-                customService.GetProperty("RequestInformation").SetValue(_customService, ObjectFactory.GetRequestInfoProvider().GetRequestInformation(), null);
-                externalDataExchangeService.AddService(_customService);
+                customService = Activator.CreateInstance(customServiceType);
+                customServiceType.GetProperty("RequestInformation").SetValue(customService, ObjectFactory.GetRequestInfoProvider().GetRequestInformation(), null);
+                externalDataExchangeService.AddService(customService);
             }
 
             try
             {
                 // Set again so an existing service carries the current request; failures are
                 // ignored.
-                customService.GetProperty("RequestInformation").SetValue(_customService, ObjectFactory.GetRequestInfoProvider().GetRequestInformation(), null);
+                customServiceType.GetProperty("RequestInformation").SetValue(customService, ObjectFactory.GetRequestInfoProvider().GetRequestInformation(), null);
             }
             catch
             {
             }
 
             //Raise event.
-            MethodInfo method = customService.GetMethod(methodName);
+            MethodInfo method = customServiceType.GetMethod(methodName);
             // The method named by the caller must be public and take (Guid, long), or the lookup
             // or Invoke fails.
-            method.Invoke(_customService, new object[] { workflowId, OrderId });
+            method.Invoke(customService, new object[] { workflowId, OrderId });
         }
 
         /// <summary>
@@ -364,10 +364,10 @@ namespace Jallavik.Workflow.Runtime
             {
                 ServiceControllerStatus DTCStatus;
                 // Falls back to the default name when configuration gave an empty name.
-                if (null != _commerceservicekey
-                    && _commerceservicekey != "")
+                if (null != _dtcServiceName
+                    && _dtcServiceName != "")
                 {
-                    using (System.ServiceProcess.ServiceController controller = new System.ServiceProcess.ServiceController(_commerceservicekey))
+                    using (System.ServiceProcess.ServiceController controller = new System.ServiceProcess.ServiceController(_dtcServiceName))
                     {
                         DTCStatus = controller.Status;
                     }
