@@ -38,21 +38,21 @@ namespace Jallavik.Cms.Search.Contracts.Solr
         Waiting = 4,
 
         /// <summary>
-        /// A job canâ€™t be deleted until all traces of it are removed from Manifold. Therefore, when the
+        /// A job can't be deleted until all traces of it are removed from Manifold. Therefore, when the
         /// execution part of the system notices that a job has been signaled for delete, it first attempts to
-        /// stop it (the job_status is set to â€œstoppingâ€?). When the job has stopped, the status will be
-        /// changed to â€œdoneâ€? and the user can then proceed with the delete.
+        /// stop it (the job_status is set to "stopping"). When the job has stopped, the status will be
+        /// changed to "done" and the user can then proceed with the delete.
         /// </summary>
         [EnumMember]
         Stopping = 5,
 
         /// <summary>
-        /// This is the status that is set when manifoldcf is first restarted, from the â€œstoppingâ€? state. When
+        /// This is the status that is set when manifoldcf is first restarted, from the "stopping" state. When
         /// manifold starts up it does not mess with the stopping job states, but they are in an indeterminate
-        /// state since immediately on startup it can be considered â€œstoppedâ€?. Rather than get next jobtask
-        /// and do anything with the jobs in a stopping state, manifold sets each one to â€œresumingâ€? first.
-        /// The â€œresumingâ€? state is then dealt with by making it the same as a new job start, by (1) blowing
-        /// away outstanding jobqueue records, (2) moving all the docs to the â€œPendingPurgeâ€? state if they
+        /// state since immediately on startup it can be considered "stopped". Rather than get next jobtask
+        /// and do anything with the jobs in a stopping state, manifold sets each one to "resuming" first.
+        /// The "resuming" state is then dealt with by making it the same as a new job start, by (1) blowing
+        /// away outstanding jobqueue records, (2) moving all the docs to the "PendingPurge" state if they
         /// were active, and (3) moving the job to its active state. This is the state that will make that happen.
         /// </summary>
         [EnumMember]
@@ -63,7 +63,7 @@ namespace Jallavik.Cms.Search.Contracts.Solr
         /// Some connector base classes require upfront activity or setup before they can handle
         /// requests for document versions, or document processing. This state therefore means that the
         /// connector is currently setting up, nothing else. Once the connector is done setting up, the state
-        /// will transition to â€œactiveâ€? (for continuous jobs) or â€œDocument Ingestâ€? (for scan-once jobs).
+        /// will transition to "active" (for continuous jobs) or "Document Ingest" (for scan-once jobs).
         /// </summary>
         [EnumMember]
         StartingUp = 7,
@@ -72,10 +72,10 @@ namespace Jallavik.Cms.Search.Contracts.Solr
         /// This state tells us that the connector base seems to be working on some kind of delete request.
         /// Deletes can originate from the job itself (or because the seeding query is no longer valid), or
         /// when a single doc is deleted because it no longer exists. In the case where the job is being
-        /// ended (either because it was set to â€œdoneâ€? or â€œdeleted?), deletes are considered to have a
+        /// ended (either because it was set to "done" or "deleted"), deletes are considered to have a
         /// lower priority than the first event that started the termination. The thread for this state, which if
         /// present is always singular in nature, makes all possible haste to clear away the job from 
-        /// Manifoldâ€™s queue, and pass on appropriate document deletes to the output connection.
+        /// Manifold's queue, and pass on appropriate document deletes to the output connection.
         /// </summary>
         [EnumMember]
         Cleaningup = 8,
@@ -90,7 +90,7 @@ namespace Jallavik.Cms.Search.Contracts.Solr
 
         /// <summary>
         /// This form of quitting is caused when some unrecoverable error is encountered at startup time, and
-        /// the job cannot proceed. This is distinguished from â€œerrorâ€? above due to the resetting that will
+        /// the job cannot proceed. This is distinguished from "error" above due to the resetting that will
         /// inevitably be necessary, since nobody will be checking for job status once the status is set in this
         /// fashion.
         /// </summary>
@@ -98,9 +98,9 @@ namespace Jallavik.Cms.Search.Contracts.Solr
         Aborting = 10,
 
         /// <summary>
-        /// When the job is in â€œaborting?, â€œrestarting?, or â€œerrorâ€? state, it can either continue after the
+        /// When the job is in "aborting", "restarting", or "error" state, it can either continue after the
         /// condition is cleared, or it can be terminated. During the time that it isSET UP to be restarted, but
-        /// is still not up, it is in a state of â€œrestart cleanup.â€?
+        /// is still not up, it is in a state of "restart cleanup."
         /// </summary>
         [EnumMember]
         Restarting = 11,
