@@ -77,8 +77,8 @@ namespace Jallavik.Cms.Search.Contracts.Solr
             byte[] inputBytes = Encoding.UTF8.GetBytes(input.ToCharArray());
             byte[] hashBytes = hasher.ComputeHash(inputBytes);
 
-            // The reversal makes ToInt32 read the first four digest bytes big-endian on any
-            // platform.
+            // On a little-endian platform the reversal makes ToInt32 read the last four digest
+            // bytes big-endian.
             if (System.BitConverter.IsLittleEndian)
             {
                 hashBytes = hashBytes.Reverse().ToArray();
